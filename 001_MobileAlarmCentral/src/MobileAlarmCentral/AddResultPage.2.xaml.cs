@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace MobileAlarmCentral
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AddResultPage : ContentPageBase
+    {
+        /// <summary>
+        /// Page data comes from the vm resource declared in XAML, not this constructor.
+        /// </summary>
+        public AddResultPage()
+        {
+            // Must run first; it creates the vm resource and bindings.
+            InitializeComponent();
+        }
+    }
+}

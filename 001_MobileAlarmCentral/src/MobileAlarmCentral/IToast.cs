@@ -1,0 +1,9 @@
+namespace MobileAlarmCentral
+{
+    public interface IToast
+    {
+        void LongAlert(string message);
+
+        void ShortAlert(string message);
+    }
+}

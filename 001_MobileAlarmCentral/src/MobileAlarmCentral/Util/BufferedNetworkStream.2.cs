@@ -1,0 +1,106 @@
+using System;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Veltelio.Util;
+
+namespace MobileAlarmCentral.util
+{
+    /// <summary>
+    /// Write only queues data. A background flush task drains the queue to the socket in order.
+    /// </summary>
+    public class BufferedNetworkStream
+    {
+        private readonly ByteBuilder _buffer = new ByteBuilder();
+        private readonly TcpClient _client;
+        private readonly CancellationTokenSource _cancel = new CancellationTokenSource();
+        private readonly NetworkStream _stream;
+        private volatile bool _disposeChildrenWhenDone;
+
+        private readonly Veltelio.Util.DoubleAsyncTask _flushAsyncTask;
+
+        public BufferedNetworkStream(TcpClient client)
+        {
+            _client = client;
+            _stream = _client.GetStream();
+
+            // Writes queued chunks until none remain or the socket stops being writable, then
+            // flushes. Errors raise WriteError.
+            _flushAsyncTask = new DoubleAsyncTask(async () =>
+            {
+                try
+                {
+                    while (CanWrite)
+                    {
+                        var data = _buffer.GetAndRemoveFirstChunk();
+                        if (data == null) break;
+                        await _stream.WriteAsync(data, 0, data.Length);
+                    }
+                    await _stream.FlushAsync();
+                    if (_disposeChildrenWhenDone)
+                        DisposeChildren();
+                }
+                catch
+                {
+                    WriteError?.Invoke();
+                }
+            });
+
+            // Ensures a write failure closes the connection even when no outside handler is
+            // attached.
+            WriteError += DisposeChildren;
+        }
+
+        public event WriteErrorHandler WriteError;
+        public bool CanWrite => _stream.CanWrite && _client.Connected;
+        public bool CanRead => _stream.CanRead && _client.Connected;
+
+        public async Task<int> ReadAsync(byte[] buffer, int offset, int count)
+        {
+            return await ReadAsync(buffer, offset, count, CancellationToken.None);
+        }
+
+        public async Task<int> ReadAsync(byte[] buffer, int offset, int count, CancellationToken cancel)
+        {
+            // A read ends on caller cancellation or when DisposeChildren cancels _cancel.
+            var readCancellationToken = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel);
+
+            return await _stream.ReadAsync(buffer, offset, count, readCancellationToken.Token);
+        }
+
+        /// <summary>
+        /// The pending flush completes before the flag is set, so disposal happens only after the
+        /// final flush of the next run.
+        /// </summary>
+        public async Task DisposeAsync()
+        {
+            await _flushAsyncTask.PokeAndWait();
+            _disposeChildrenWhenDone = true;
+            _flushAsyncTask.Poke();
+        }
+
+        public void Write(byte[] data, int offset, int count)
+        {
+            // Writes made while the socket is not writable are discarded without error.
+            if (!CanWrite) return;
+
+            _buffer.Add(data, offset, count);
+
+            _flushAsyncTask.Poke();
+        }
+
+        /// <summary>
+        /// Cancels pending reads before closing the client and stream.
+        /// </summary>
+        private void DisposeChildren()
+        {
+            _cancel.Cancel();
+            NoExceptions.Run(() => _stream.Flush());
+            NoExceptions.Run(() => _client.Close());
+            NoExceptions.Run(() => _stream.Close());
+            NoExceptions.Run(() => _stream.Dispose());
+        }
+
+        public delegate void WriteErrorHandler();
+    }
+}

@@ -1,0 +1,43 @@
+namespace Veltelio
+{
+    /// <summary>
+    /// Numbers are fixed identifiers: 3 and 26 are unused, so never renumber existing entries.
+    /// Invalid is 0, the default of an unset value.
+    /// </summary>
+    public enum GuidType
+    {
+        Invalid = 0,
+        Anything = 1,
+        User = 2,
+        Project = 4,
+        Partner = 5,
+        Controller = 6,
+        Interface = 7,
+        Device = 8,
+        VeltelioProxy = 9,
+        ProjectInfo = 10,
+        LoginLog = 11,
+        GUI = 12,
+        SecretString = 13,
+        Alarm = 14,
+        HashFileAssignment = 15,
+        FirmwareStatistic = 16,
+        MeterPoint = 17,
+        AlarmPoint = 18,
+        ProjectEvent = 19,
+        AlarmDefinition = 20,
+        AlarmAssignment = 21,
+        Email = 22,
+        SMS = 23,
+        Site = 24,
+        ProjectProperty = 25,
+        Zone = 27,
+        ProjectRequest = 28,
+        DeviceProperty = 29,
+        HealthCareAlarm = 30,
+        Rule = 31,
+        RuleAssignment = 32,
+        Token = 33,
+        DeviceHistory = 34
+    }
+}

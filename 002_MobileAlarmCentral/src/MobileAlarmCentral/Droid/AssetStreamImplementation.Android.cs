@@ -1,0 +1,34 @@
+using System.IO;
+using Android.App;
+using MobileAlarmCentral.Droid;
+using Xamarin.Forms;
+
+[assembly: Dependency(typeof(AssetStreamImplementation))]
+namespace MobileAlarmCentral.Droid
+{
+    public class AssetStreamImplementation: IAssetStream
+    {
+        /// <summary>
+        /// The caller owns the returned stream and must dispose it.
+        /// </summary>
+        public Stream GetAssetStream(string fileName)
+        {
+            return Application.Context.Assets.Open(fileName);
+        }
+
+        public string ReadToEnd(string fileName)
+        {
+            using (var stream = new StreamReader(Application.Context.Assets.Open(fileName)))
+            {
+                return stream.ReadToEnd();
+            }
+        }
+
+        public bool IsFileExists(string fileName)
+        {
+            // True only when listing the path yields at least one entry.
+            var list = Application.Context.Assets.List(fileName);
+            return list.Length > 0;
+        }
+    }
+}
