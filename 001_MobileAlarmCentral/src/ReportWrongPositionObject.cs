@@ -1,4 +1,5 @@
 using System;
+using MobileAlarmCentral;
 
 public class ReportWrongPositionObject: MobileAlarmCentral.ObservableObject
 {

@@ -130,7 +130,7 @@ namespace MobileAlarmCentral
                 }
                 return pickedDate;
             }
-            set { if (String.Equals(pickedDate, value)) return; pickedDate = value; OnPropertyChanged(nameof(CanSave)); OnPropertyChanged(nameof(PickedDate)); OnPropertyChanged(nameof(CanSend)); } }
+            set { if (String.Equals(pickedDate, value)) return; pickedDate = value; OnPropertyChanged(nameof(CanSave)); OnPropertyChanged(nameof(PickedDate)); } }
 
         /// <summary>
         /// Bestemmer om vurderingsresultatet kan lagres, avhengig av hvilken tilbakemeldingstype som blir brukt

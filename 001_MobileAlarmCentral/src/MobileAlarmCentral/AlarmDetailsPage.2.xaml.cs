@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MobileAlarmCentral
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AlarmDetailsPage : ContentPageBase
     {
         public AlarmDetailsPage()

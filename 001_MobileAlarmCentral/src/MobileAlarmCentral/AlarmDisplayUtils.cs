@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Veltelio;
 using Veltelio.UnityWebService.Client;
 using MobileAlarmCentral.Resx;
@@ -57,6 +59,47 @@ namespace MobileAlarmCentral
                 default:
                     return AppResources.Unknown;
             }
+        }
+
+        /// <summary>
+        /// Splits an alarm's zone list, which runs from the alarm's own zone outward. When that
+        /// zone is a sub zone of a residence (a kitchen, bathroom, bedroom and the like), it
+        /// becomes SubZone and the next one the Zone. Missing levels stay null.
+        /// </summary>
+        public static AlarmZones GetZones(IEnumerable<ZoneInfoDto> zones)
+        {
+            var zoneList = zones?.Where(z => z != null).ToList() ?? new List<ZoneInfoDto>();
+            var alarmZones = new AlarmZones();
+
+            var index = 0;
+            if (zoneList.Count > 1 && zoneList[0].SubType > ZoneSubType.Undefined && zoneList[0].SubType < ZoneSubType.House)
+            {
+                alarmZones.SubZone = zoneList[0];
+                alarmZones.IsComingFromSubZoneOfResidence = true;
+                index = 1;
+            }
+
+            alarmZones.Zone = zoneList.ElementAtOrDefault(index);
+            alarmZones.ParentZone = zoneList.ElementAtOrDefault(index + 1);
+            alarmZones.GrandParentZone = zoneList.ElementAtOrDefault(index + 2);
+            return alarmZones;
+        }
+
+        /// <summary>
+        /// alarm must not be null.
+        /// </summary>
+        public static AlarmZones GetZones(AlarmEntryDto alarm)
+        {
+            return GetZones(alarm.ZoneInfo);
+        }
+
+        /// <summary>
+        /// The levels above the zone, outermost first, for example "Building A > Floor 2". Missing
+        /// or blank names are left out, so it can be empty.
+        /// </summary>
+        public static string GetHierarchy(AlarmZones zones)
+        {
+            return string.Join(" > ", new[] { zones.GrandParentZone?.Name, zones.ParentZone?.Name }.Where(n => !string.IsNullOrWhiteSpace(n)));
         }
 
         /// <summary>

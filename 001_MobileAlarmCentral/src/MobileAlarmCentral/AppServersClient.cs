@@ -1,4 +1,5 @@
-using Veltelio.UnityWebService.VeltelioPocketClient;
+using Veltelio;
+using Veltelio.UnityWebService.Client;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,7 +28,7 @@ namespace MobileAlarmCentral
             }
         }
 
-        public AppServersClient(Veltelio.UnityWebService.Client.Utils.IVeltelioHttpClient httpClient, string apiBaseUrl, IWebClientCallback webClient) : base(httpClient, apiBaseUrl)
+        public AppServersClient(IVeltelioHttpClient httpClient, string apiBaseUrl, IWebClientCallback webClient) : base(httpClient, apiBaseUrl)
         {
             this._webClient = webClient;
         }

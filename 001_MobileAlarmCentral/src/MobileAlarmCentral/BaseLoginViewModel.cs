@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using MobileAlarmCentral.Resources;
 using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Services;
 using Veltelio.UnityWebService.Client;
@@ -283,16 +282,16 @@ namespace MobileAlarmCentral
                 }
                 // Only group-login sites whose code matches the trimmed site name, ignoring case,
                 // contribute roles; each role keeps its site id.
-                IEnumerable<q<Guid, UserSiteGroupOption>> items = user.Sites.Where<UserSite>(
+                IEnumerable<(Guid SiteId, UserSiteGroupOption role)> items = user.Sites.Where<UserSite>(
                   (Func<UserSite, bool>) (s => s.UseGroupLogin &&
                   s.Groups != null && string.Equals(s.Code, this.Sitename?.Trim(),
                   StringComparison.OrdinalIgnoreCase)))?.SelectMany(us => us.Groups?.
-                  Select(role => new q<Guid, UserSiteGroupOption>(us.SiteId, role)));
+                  Select(role => (us.SiteId, role)));
                 this.Roles = new System.Collections.ObjectModel.ObservableCollection<
                   RoleViewModel>();
                 // Non-expired roles come first (false sorts before true), then by name.
-                items.OrderBy<q<Guid, UserSiteGroupOption>, bool>((Func<q<Guid, UserSiteGroupOption>, bool>) (r => r.role.IsExpired))
-                  .ThenBy<q<Guid, UserSiteGroupOption>, string>((Func<q<Guid, UserSiteGroupOption>, string>) (r => r.role.Name)).ForEach((Action<q<Guid, UserSiteGroupOption>>) (r => this.Roles.Add(new RoleViewModel(r.role, r.SiteId))));
+                items.OrderBy<(Guid SiteId, UserSiteGroupOption role), bool>((Func<(Guid SiteId, UserSiteGroupOption role), bool>) (r => r.role.IsExpired))
+                  .ThenBy<(Guid SiteId, UserSiteGroupOption role), string>((Func<(Guid SiteId, UserSiteGroupOption role), string>) (r => r.role.Name)).ForEach((Action<(Guid SiteId, UserSiteGroupOption role)>) (r => this.Roles.Add(new RoleViewModel(r.role, r.SiteId))));
             }
             catch (Exception ex)
             {
@@ -323,7 +322,7 @@ namespace MobileAlarmCentral
                 this.Role?.RoleId ?? Guid.Empty, cancellationToken);
             // The primary zone is cleared for every assignment that gets this far, even when no
             // user was loaded.
-            App.PrimaryZone = (string)null;
+            App.PrimaryZone = null;
             if (user == null)
                 return;
             App.User = user;

@@ -227,6 +227,14 @@ namespace MobileAlarmCentral
         }
 
 
+        /// <summary>
+        /// The return key moves on to the view passed as the parameter.
+        /// </summary>
+        public ICommand EntryReturnCommand => new Command<View>((view) =>
+        {
+            view.Focus();
+        });
+
         public ICommand InfoIconTap => new Command(() => DisplayMessage(Resx.AppResources.ResponseCenter,Resx.AppResources.ResponseCenterInfo, null));
 
         private bool IsNotReadyForLogin()

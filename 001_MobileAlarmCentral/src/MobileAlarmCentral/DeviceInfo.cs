@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Net.NetworkInformation;
 
-namespace MobileAlarmCentral
+namespace Veltelio.Util
 {
     /// <summary>
     /// Utility class providing information about device.

@@ -6,6 +6,7 @@ namespace MobileAlarmCentral
     using System.Net.Http;
     using System.Text;
     using System.Text.RegularExpressions;
+    using Veltelio;
 
     /// <summary>
     /// Logger repo.

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using Veltelio.CodeComponents;
 using Xamarin.Forms;
 
 namespace MobileAlarmCentral

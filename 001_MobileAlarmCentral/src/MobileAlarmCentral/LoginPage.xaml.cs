@@ -1,6 +1,4 @@
 using System;
-using MobileAlarmCentral.Resources;
-using MobileAlarmCentral.Services;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -8,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using static MobileAlarmCentral.LoginViewModel;
 using System.Web;
 using Newtonsoft.Json.Linq;
-using static MobileAlarmCentral.MainService;
 using Plugin.InputKit.Shared.Controls;
 using Microsoft.AppCenter.Crashes;
 using Acr.UserDialogs;

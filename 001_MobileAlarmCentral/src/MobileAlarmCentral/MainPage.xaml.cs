@@ -5,7 +5,6 @@ using System.CodeDom.Compiler;
 
 namespace MobileAlarmCentral
 {
-	[XamlFilePath("Pages/MainPage.xaml")]
     public partial class MainPage : FlyoutPage
     {
         MasterPageItem _selectedMasterPageItem;

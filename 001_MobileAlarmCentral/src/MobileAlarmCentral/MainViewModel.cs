@@ -10,7 +10,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using IMessagingCenter = Xamarin.Forms.IMessagingCenter;
-using NativeService = MobileAlarmCentral.Utils.NativeService;
+using static MobileAlarmCentral.Utils;
 
 namespace MobileAlarmCentral
 {

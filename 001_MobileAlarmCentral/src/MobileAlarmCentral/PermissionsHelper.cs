@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Veltelio.CodeComponents;
+using Veltelio;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

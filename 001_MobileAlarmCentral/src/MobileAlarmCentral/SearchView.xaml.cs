@@ -1,5 +1,6 @@
 using System.CodeDom.Compiler;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 namespace MobileAlarmCentral
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

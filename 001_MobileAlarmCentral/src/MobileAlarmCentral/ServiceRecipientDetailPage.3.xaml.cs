@@ -87,17 +87,5 @@ namespace MobileAlarmCentral
 
             return new ViewCell { View = frame };
         }
-
-        /// <summary>
-        /// Page resources win over application resources. A key found in neither makes the
-        /// application indexer throw, and the casts at the call sites throw on a value of the wrong
-        /// type.
-        /// </summary>
-        private object FindResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
-        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Analytics;
@@ -98,7 +99,7 @@ namespace MobileAlarmCentral
 		{
 		    var user = App.User;
 
-		    var newHttpClient = new HttpClient(null);
+		    var newHttpClient = new HttpClient();
 
 		    if (user != null)
 		    {

@@ -1,5 +1,4 @@
 using MobileAlarmCentral.Resx;
-using MobileAlarmCentral.Views;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Veltelio.Helpers;
 using Veltelio.UnityWebService.Client;
 using System;
 using System.Net.Http;

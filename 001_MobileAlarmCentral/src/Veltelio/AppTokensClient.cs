@@ -4,6 +4,7 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
 using Veltelio.UnityWebService.Client;
+using Veltelio.Util;
 using System.Collections.Generic;
 
 namespace Veltelio

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Veltelio.UnityWebService.Client;
-using Veltelio.UnityWebService.Points;
-using Veltelio.UnityWebService.Client.WebSocketConnector;
-using CommandControl;
 
 namespace Veltelio
 {

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using CommandControl;
-using CommandControl.Legacy;
 using Veltelio.Util;
 using Veltelio.UnityWebService.Client;
-using Veltelio.UnityWebService.Client.WebSocketConnector;
-using Veltelio.UnityWebService.Points;
 
 namespace Veltelio
 {

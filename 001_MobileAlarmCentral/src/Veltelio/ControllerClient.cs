@@ -45,6 +45,7 @@ namespace Veltelio
         public ControllerClientConnectionState ConnectionState { get; private set; }
         public bool FlushQueueOnReconnect { private get; set; }
         public string Handshake { private get; set; }
+        public bool IgnoreSslPolicyErrors { get; set; }
         private TcpClient _tcpClient;
         private Stream _stream;
         private TimeSpan? _customReconnectDelay;
@@ -649,8 +650,8 @@ namespace Veltelio
 
                                 if (_useTls)
                                 {
-                                    var sslStream = new SslStream(_stream, false,
-                                        ServicePointManager.ServerCertificateValidationCallback);
+                                    var sslStream = new SslStream(_stream, false, IgnoreSslPolicyErrors
+                                        ? (sender, certificate, chain, errors) => true : ServicePointManager.ServerCertificateValidationCallback);
                                     _stream = sslStream;
 
                                     await sslStream.AuthenticateAsClientAsync(Host);

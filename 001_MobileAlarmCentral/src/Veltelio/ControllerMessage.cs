@@ -8,6 +8,11 @@ namespace Veltelio
     /// </summary>
     public class ControllerMessage
     {
+        /// <summary>
+        /// Type of a normal message (frame begun with 0x01); 5 is an error and 6 a debug message.
+        /// </summary>
+        public const byte Received = 1;
+
         public ControllerMessage(byte type, string value, string headers)
         {
             Type = type;

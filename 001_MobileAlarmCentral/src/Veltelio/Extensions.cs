@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net.Sockets;
 
 namespace Veltelio
 {
@@ -78,6 +79,46 @@ namespace Veltelio
             }
             value = default;
             return false;
+        }
+
+        /// <summary>
+        /// False instead of an exception when the client was closed or disposed.
+        /// </summary>
+        public static bool SafeIsConnected(this TcpClient tcpClient)
+        {
+            try
+            {
+                return tcpClient.Client != null && tcpClient.Connected;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 24-hour form "yyyy-MM-dd HH:mm:ss"; a UTC time gets the military zone letter Z. Without
+        /// the argument the DateTime's kind tells whether it is UTC.
+        /// </summary>
+        public static string ToMilitaryDateTime(this DateTime dateTime, bool? isUtc = null)
+        {
+            return dateTime.ToString("yyyy-MM-dd HH:mm:ss", InvariantCultureInfo)
+                + ((isUtc ?? dateTime.Kind == DateTimeKind.Utc) ? "Z" : string.Empty);
+        }
+
+        public static string[] SplitNoEmpty(this string s, params char[] separators)
+        {
+            return s.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>
+        /// The text after the first (ordinal) occurrence of value, for example "DNS Name=host"
+        /// with "=" gives "host"; the whole text when value does not occur.
+        /// </summary>
+        public static string OrdFromFirstIndexEndOf(this string s, string value)
+        {
+            var index = s.IndexOf(value, StringComparison.Ordinal);
+            return index == -1 ? s : s.Substring(index + value.Length);
         }
     }
 }

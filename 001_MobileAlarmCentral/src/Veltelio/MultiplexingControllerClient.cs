@@ -53,7 +53,7 @@ namespace Veltelio
             // The box delegate runs when Value is assigned, so each client put in the box gets the
             // repository and event handlers wired up. Assigning the same instance twice adds the
             // handlers twice.
-            TrafficServerClient = new Boxer<TrafficServerClient>(unbox: value => value, box: value =>
+            TrafficServerClient = new Boxer<TrafficServerClient>(getter: value => value, setter: value =>
             {
                 if (value != null)
                 {
@@ -75,7 +75,7 @@ namespace Veltelio
                 return value;
             });
 
-            PrimaryControllerClient = new Boxer<ControllerClient>(unbox: value => value, box: value =>
+            PrimaryControllerClient = new Boxer<ControllerClient>(getter: value => value, setter: value =>
             {
                 if (value != null)
                 {

@@ -1,11 +1,8 @@
-using Rg.Plugins.Popup.Services;
-using Veltelio.MessageSystem;
 using System;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using static Veltelio.ControllerClient;
-using static Veltelio.MultiplexingClient;
 
 namespace Veltelio
 {
@@ -28,6 +25,7 @@ namespace Veltelio
         void UploadMessages();
     }
 
+#if HOME_AUTOMATION // names home-automation types, which stay out of the build
     public interface IObjects
     {
         Task InvokeAsync(ControllerAction function, params object[] arguments);
@@ -46,6 +44,7 @@ namespace Veltelio
         event AlarmEventHandler AlarmCountdownAborted;
         event AlarmEventHandler AlarmCountdown;
     }
+#endif
 
     internal interface IConnectionStateMonitor
     {
@@ -66,7 +65,9 @@ namespace Veltelio
         void MediaSavedToServer();
     }
 
+#if HOME_AUTOMATION // names home-automation types, which stay out of the build
     public delegate void UpdateEventHandler(object sender, UpdateEventArgs e);
+#endif
 
     //////////////////////////////////////////////////////////////////////
     //                  E N U M E R A T I O N S
@@ -241,7 +242,7 @@ namespace Veltelio
         Unknown = 0x00,
         /// <summary>
         /// Each member takes its own bit, so options combine with |. A new option needs the next
-        /// free bit, here 0x100.
+        /// free bit, here 0x800.
         /// </summary>
         Active = 0x01,
         Cmd = 0x02,
@@ -250,7 +251,10 @@ namespace Veltelio
         Socket = 0x10,
         App = 0x20,
         Live = 0x40,
-        Logo = 0x80
+        Logo = 0x80,
+        AutomationActivity = 0x100,
+        Audio = 0x200,
+        Main = 0x400
     }
 
     [Flags]
@@ -471,6 +475,7 @@ namespace Veltelio
         int GetRawValue();
     }
 
+#if HOME_AUTOMATION // names home-automation types, which stay out of the build
     public interface IPollCompleted
     {
         void PollCompleted();
@@ -490,4 +495,5 @@ namespace Veltelio
     {
         void OpenRuleForEdit(UniversalRule rule);
     }
+#endif
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using CommandControl;
-using CommandControl.Legacy;
 
 namespace Veltelio
 {

@@ -4,7 +4,6 @@ using System.Net;
 using System.Diagnostics;
 using Newtonsoft.Json;
 using Veltelio.UnityWebService.Client;
-using VeltelioResources;
 using System.Net.Mime;
 using Xamarin.Essentials;
 using static Veltelio.ControllerClient;

@@ -6,7 +6,6 @@ using System.Text;
 using Newtonsoft.Json;
 using Veltelio.UnityWebService.Client;
 using Veltelio.Util;
-using Xamarin.Essentials;
 using System.Threading;
 using System.Collections.Generic;
 
@@ -50,13 +49,14 @@ namespace Veltelio
                 CancellationToken cancellationToken,
                 string siteName = null, 
                 string impersonatedUsername = null,
-                HttpClient httpClient = null,
+                HttpClient client = null,
                 string forcedDeviceId = null, 
                 string forcedVersionString = null,
                 string clientStoreApplicationId = null,
                 string forcedDeviceType = null,
                 string forcedDeviceName = null)
         {
+            var httpClient = client;
             bool disposeHttpClient;
             if (httpClient == null)
             {
@@ -95,12 +95,11 @@ namespace Veltelio
                 var version = System.Environment.OSVersion.Version.ToString();
                 var platform = System.Environment.OSVersion.Platform.ToString();
 
-                // These assignments replace the platform, version and device id computed above
-                // with the forced values, so when those arguments are null the body sends nulls
-                // for them.
-                platform = forcedDeviceType;
-                version = forcedVersionString;
-                deviceId = forcedDeviceId;
+                // Forced values, when given, replace the platform, version and device id computed
+                // above.
+                platform = forcedDeviceType ?? platform;
+                version = forcedVersionString ?? version;
+                deviceId = forcedDeviceId ?? deviceId;
 
                 HttpResponseMessage response = await httpClient.PostAsync(
                         "https://" + hostname + "/api/v1/tokens",
@@ -392,7 +391,7 @@ namespace Veltelio
         /// <summary>
         /// Unlike the other calls, this WebClient is not wrapped in a using block.
         /// </summary>
-        public async Task DeleteSipDeviceAsync(CancellationToken cancellationToken, HttpClient httpClient)
+        public async Task DeleteSipDeviceAsync(CancellationToken cancellationToken, HttpClient httpClient = null)
         {
             var _webClient = new WebClient(Hostname, null, false, null, ProjectData.Logger);
             try

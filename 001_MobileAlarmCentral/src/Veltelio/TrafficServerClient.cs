@@ -10,7 +10,6 @@ using Veltelio.ControllerLogger;
 using Veltelio.UnityWebService.Client;
 using Veltelio.Util;
 using System.Threading;
-using static Veltelio.Pages.SiteFirmwarePage;
 
 namespace Veltelio
 {
@@ -146,6 +145,18 @@ namespace Veltelio
             // Telemetry is routed through this connection. If several clients are constructed, the
             // last one constructed sets the channel.
             Telemetry.SetChannel(WriteTelemetry);
+        }
+
+        /// <summary>
+        /// Connects as a HealthCare client and installs the parser chain Pocket, then basic traffic,
+        /// then basic controller, so alarm, nudge and DB:EVENT messages raise their events and PONG
+        /// replies keep the ping timeout from firing.
+        /// </summary>
+        public TrafficServerClient(string trafficServerHostAddress, bool tlsEnabled, bool ignoreSslPolicyErrors, Token token)
+                : this(trafficServerHostAddress, tlsEnabled, ClientType.HealthCare, token, null, null,
+                    new PocketTrafficMessageParser { BaseMessageParser = new BasicControllerMessageParser() })
+        {
+            IgnoreSslPolicyErrors = ignoreSslPolicyErrors;
         }
 
         private static int[] GetPorts(ClientType clientType)

@@ -1,7 +1,5 @@
-using Veltelio.CommandOptions;
 using Veltelio.ControllerLogger;
 using static Veltelio.ControllerClient;
-using static VeltelioResources.VeltelioResources;
 
 namespace Veltelio
 {

@@ -2,7 +2,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Veltelio.UnityWebService.Client;
-using VeltelioResources;
 using System.Net.Mime;
 using Xamarin.Essentials;
 using static Veltelio.ControllerClient;

@@ -2,7 +2,6 @@ using MobileAlarmCentral;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Polly;
-using Veltelio.BackendApi;
 using Veltelio.UnityWebService.Client;
 using System;
 using System.Collections.Generic;
@@ -18,7 +17,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static MobileAlarmCentral.UWHttpClient;
 
 namespace Veltelio
 {

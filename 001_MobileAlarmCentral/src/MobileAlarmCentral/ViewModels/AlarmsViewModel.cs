@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Veltelio;
-using Veltelio.Info;
 using Veltelio.UnityWebService.Client;
 using L = MobileAlarmCentral.Resx.AppResources;
 

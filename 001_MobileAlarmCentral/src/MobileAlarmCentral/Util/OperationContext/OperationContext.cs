@@ -1,10 +1,10 @@
 using System;
 using Veltelio.Util.OperationContext;
 
-namespace MobileAlarmCentral.Util.OperationContext
+namespace Veltelio.Util.OperationContext
 {
 	/// <summary>
-	/// Static facade: every value is process-wide and forwarded to the current provider.
+	/// Static facade: every value is forwarded to the current provider, which is process-wide.
 	/// </summary>
 	public class OperationContext
 	{

@@ -1,0 +1,284 @@
+// Stands in for the phone's screen under Xamarin.Forms.Platform.Android: which pages are shown (with their renderers, IsPlatformEnabled and Appearing/Disappearing) and which alerts, action sheets and prompts wait for the user.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public static class HeadlessScreen
+    {
+        private static readonly object s_subscriber = new object();
+        private static readonly object s_lock = new object();
+        private static readonly List<DialogRequest> s_dialogs = new List<DialogRequest>();
+        private static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> s_renderers = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
+        private static List<Page> s_shown = new List<Page>();
+        private static Page s_root;
+
+        /// <summary>The activity whose application is on the screen.</summary>
+        public static FormsAppCompatActivity Activity { get; internal set; }
+
+        /// <summary>The page the user sees: the top modal page or the main page, down through navigation, tabs and flyout.</summary>
+        public static Page CurrentPage { get; private set; }
+
+        /// <summary>Every page that is on the screen now, outermost first.</summary>
+        public static IReadOnlyList<Page> ShownPages => s_shown;
+
+        /// <summary>Alerts, action sheets and prompts waiting for an answer, oldest first; the first one is on top.</summary>
+        public static IReadOnlyList<DialogRequest> Dialogs
+        {
+            get { lock (s_lock) return s_dialogs.ToList(); }
+        }
+
+        /// <summary>Raised on the main thread when the shown page or the waiting dialogs change.</summary>
+        public static event EventHandler Changed;
+
+        /// <summary>Raised when the app asks the system to open a uri (a browser, the dialer ...).</summary>
+        public static event EventHandler<Uri> UriOpened;
+
+        internal static void OnUriOpened(Uri uri)
+        {
+            UriOpened?.Invoke(null, uri);
+        }
+
+        internal static void SubscribeDialogs()
+        {
+            MessagingCenter.Subscribe<Page, AlertArguments>(s_subscriber, Page.AlertSignalName, (page, args) => AddDialog(new DialogRequest(page, args)));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(s_subscriber, Page.ActionSheetSignalName, (page, args) => AddDialog(new DialogRequest(page, args)));
+            MessagingCenter.Subscribe<Page, PromptArguments>(s_subscriber, Page.PromptSignalName, (page, args) => AddDialog(new DialogRequest(page, args)));
+        }
+
+        private static void AddDialog(DialogRequest dialog)
+        {
+            lock (s_lock)
+                s_dialogs.Add(dialog);
+            RaiseChanged();
+        }
+
+        internal static void RemoveDialog(DialogRequest dialog)
+        {
+            lock (s_lock)
+                s_dialogs.Remove(dialog);
+            RaiseChanged();
+        }
+
+        private static void RaiseChanged()
+        {
+            if (Device.IsInvokeRequired)
+                Device.BeginInvokeOnMainThread(() => Changed?.Invoke(null, EventArgs.Empty));
+            else
+                Changed?.Invoke(null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Brings the screen up to date with the application's pages, as the renderers do when a
+        /// page is set, pushed or popped: a page that comes on the screen gets IsPlatformEnabled
+        /// (which lets its waiting DisplayAlert calls through), Appearing and the renderers
+        /// registered for its views; a page that leaves it gets Disappearing. Main thread only.
+        /// </summary>
+        public static void Update()
+        {
+            var activity = Activity;
+            Application application = activity?.FormsApplication;
+            Page root = null;
+            if (application != null && !activity.IsFinishing)
+            {
+                var modalStack = application.NavigationProxy.ModalStack;
+                root = modalStack.Count > 0 ? modalStack[modalStack.Count - 1] : application.MainPage;
+            }
+
+            var shown = new List<Page>();
+            Collect(root, shown);
+            Page current = Leaf(root);
+
+            for (int i = s_shown.Count - 1; i >= 0; i--)
+            {
+                if (!shown.Contains(s_shown[i]))
+                    s_shown[i].SendDisappearing();
+            }
+            var previous = s_shown;
+            s_shown = shown;
+            if (root != null && root != s_root)
+            {
+                var screen = Device.Info.ScaledScreenSize;
+                root.IsPlatformEnabled = true;
+                root.Layout(new Rectangle(0, 0, screen.Width, screen.Height));
+            }
+            s_root = root;
+            foreach (var page in shown)
+            {
+                if (!previous.Contains(page))
+                {
+                    page.IsPlatformEnabled = true;
+                    page.SendAppearing();
+                }
+                CreateRenderers(page);
+            }
+
+            if (current != CurrentPage)
+            {
+                CurrentPage = current;
+                Changed?.Invoke(null, EventArgs.Empty);
+            }
+        }
+
+        private static void Collect(Page page, List<Page> shown)
+        {
+            if (page == null)
+                return;
+            shown.Add(page);
+            switch (page)
+            {
+                case FlyoutPage flyoutPage:
+                    Collect(flyoutPage.Flyout, shown);
+                    Collect(flyoutPage.Detail, shown);
+                    break;
+                case IPageContainer<Page> container:
+                    Collect(container.CurrentPage, shown);
+                    break;
+            }
+        }
+
+        private static Page Leaf(Page page)
+        {
+            switch (page)
+            {
+                case FlyoutPage flyoutPage:
+                    return Leaf(flyoutPage.IsPresented ? flyoutPage.Flyout : flyoutPage.Detail) ?? page;
+                case IPageContainer<Page> container when container.CurrentPage != null:
+                    return Leaf(container.CurrentPage);
+                default:
+                    return page;
+            }
+        }
+
+        /// <summary>Gives each view of the page that has a registered renderer its renderer, once.</summary>
+        private static void CreateRenderers(Element element)
+        {
+            if (element is VisualElement visualElement && !(element is Page) && !s_renderers.TryGetValue(visualElement, out _))
+            {
+                var rendererType = Registrar.Registered.GetHandlerTypeForObject(visualElement);
+                IVisualElementRenderer renderer = null;
+                if (rendererType != null && typeof(IVisualElementRenderer).IsAssignableFrom(rendererType))
+                {
+                    renderer = (IVisualElementRenderer)Activator.CreateInstance(rendererType, (global::Android.Content.Context)Activity);
+                    renderer.SetElement(visualElement);
+                }
+                s_renderers.Add(visualElement, renderer);
+            }
+            foreach (var child in element.LogicalChildren)
+            {
+                if (!(child is Page))
+                    CreateRenderers(child);
+            }
+        }
+    }
+
+    public enum DialogKind
+    {
+        Alert,
+        ActionSheet,
+        Prompt,
+    }
+
+    /// <summary>An alert, action sheet or prompt on the screen; Answer is the user's tap on one of its buttons.</summary>
+    public class DialogRequest
+    {
+        private readonly AlertArguments _alert;
+        private readonly ActionSheetArguments _actionSheet;
+        private readonly PromptArguments _prompt;
+
+        internal DialogRequest(Page page, AlertArguments args)
+        {
+            Kind = DialogKind.Alert;
+            Page = page;
+            _alert = args;
+            Title = args.Title;
+            Message = args.Message;
+            Accept = args.Accept;
+            Cancel = args.Cancel;
+            Buttons = new[] { args.Accept, args.Cancel }.Where(b => b != null).ToList();
+        }
+
+        internal DialogRequest(Page page, ActionSheetArguments args)
+        {
+            Kind = DialogKind.ActionSheet;
+            Page = page;
+            _actionSheet = args;
+            Title = args.Title;
+            Cancel = args.Cancel;
+            var buttons = (args.Buttons ?? Enumerable.Empty<string>()).Where(b => b != null).ToList();
+            if (args.Destruction != null)
+                buttons.Add(args.Destruction);
+            if (args.Cancel != null)
+                buttons.Add(args.Cancel);
+            Buttons = buttons;
+        }
+
+        internal DialogRequest(Page page, PromptArguments args)
+        {
+            Kind = DialogKind.Prompt;
+            Page = page;
+            _prompt = args;
+            Title = args.Title;
+            Message = args.Message;
+            Accept = args.Accept;
+            Cancel = args.Cancel;
+            Placeholder = args.Placeholder;
+            InitialValue = args.InitialValue;
+            Buttons = new[] { args.Accept, args.Cancel }.Where(b => b != null).ToList();
+        }
+
+        public DialogKind Kind { get; }
+
+        /// <summary>The page that asked.</summary>
+        public Page Page { get; }
+
+        public string Title { get; }
+
+        public string Message { get; }
+
+        public string Accept { get; }
+
+        public string Cancel { get; }
+
+        public string Placeholder { get; }
+
+        public string InitialValue { get; }
+
+        /// <summary>The buttons in the order the dialog shows them.</summary>
+        public IReadOnlyList<string> Buttons { get; }
+
+        /// <summary>
+        /// Taps the button with this text (case is ignored). For a prompt, the cancel button's
+        /// text cancels it and any other text is what the user typed before tapping accept.
+        /// </summary>
+        public void Answer(string answer)
+        {
+            switch (Kind)
+            {
+                case DialogKind.Alert:
+                    if (Same(answer, _alert.Accept))
+                        _alert.SetResult(true);
+                    else if (Same(answer, _alert.Cancel))
+                        _alert.SetResult(false);
+                    else
+                        throw new ArgumentException($"The alert has no button \"{answer}\".");
+                    break;
+                case DialogKind.ActionSheet:
+                    string button = Buttons.FirstOrDefault(b => Same(answer, b));
+                    if (button == null)
+                        throw new ArgumentException($"The action sheet has no button \"{answer}\".");
+                    _actionSheet.SetResult(button);
+                    break;
+                case DialogKind.Prompt:
+                    _prompt.SetResult(Same(answer, _prompt.Cancel) ? null : answer);
+                    break;
+            }
+            HeadlessScreen.RemoveDialog(this);
+        }
+
+        private static bool Same(string a, string b) => b != null && string.Equals(a?.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
+    }
+}
