@@ -13,12 +13,16 @@ using Xamarin.Forms.Platform.Android;
 namespace AndroidHost
 {
     /// <summary>
-    /// One per process (Android's and Forms' state is static). All members may be called from
-    /// any thread; the work is done on the main thread.
+    /// The app's process: one main thread for the life of the process, as Forms and Android keep
+    /// their state in statics. Start launches the app, Dispose closes its activities; a later
+    /// Start launches it again in the same process. All members may be called from any thread;
+    /// the work is done on the main thread.
     /// </summary>
     public class Host : IDisposable
     {
         private static readonly TimeSpan DefaultTimeout = TimeSpan.FromSeconds(20);
+        private static readonly object s_startLock = new object();
+        private static MainLooper s_looper;
 
         private readonly List<Activity> _activities = new List<Activity>();
         private ScreenText _lastScreen;
@@ -57,8 +61,15 @@ namespace AndroidHost
                 && t.GetCustomAttributes<ActivityAttribute>(false).Any(a => a.MainLauncher))
                 ?? throw new InvalidOperationException($"{appAssembly.GetName().Name} has no activity with MainLauncher = true.");
 
-            var host = new Host { Looper = new MainLooper() };
-            host.Looper.Start();
+            lock (s_startLock)
+            {
+                if (s_looper == null)
+                {
+                    s_looper = new MainLooper();
+                    s_looper.Start();
+                }
+            }
+            var host = new Host { Looper = s_looper };
             host.Looper.Invoke(() =>
             {
                 Android.App.Application.Context = new Android.App.Application();
@@ -126,7 +137,7 @@ namespace AndroidHost
             return Looper.Invoke(() =>
             {
                 HeadlessScreen.Update();
-                _lastScreen = ScreenText.Build(HeadlessScreen.ShownPages, HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs);
+                _lastScreen = ScreenText.Build(HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs);
                 return _lastScreen.Text;
             });
         }
@@ -143,10 +154,10 @@ namespace AndroidHost
                 HeadlessScreen.Update();
                 if (int.TryParse(target, NumberStyles.None, CultureInfo.InvariantCulture, out int index))
                 {
-                    _lastScreen = _lastScreen ?? ScreenText.Build(HeadlessScreen.ShownPages, HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs);
+                    _lastScreen = _lastScreen ?? ScreenText.Build(HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs);
                     return _lastScreen.Nodes.FirstOrDefault(n => n.Index == index);
                 }
-                var screen = ScreenText.Build(HeadlessScreen.ShownPages, HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs);
+                var screen = ScreenText.Build(HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs);
                 var text = target.Trim();
                 var exact = screen.Nodes.Where(n => n.Names.Any(name => string.Equals(name, text, StringComparison.OrdinalIgnoreCase))).ToList();
                 var candidates = exact.Count > 0 ? exact
@@ -343,14 +354,16 @@ namespace AndroidHost
                     switchCell.On = !switchCell.On;
                     return;
             }
-            foreach (var name in new[] { "IsOn", "IsChecked", "IsToggled" })
+            if (node.Kind == NodeKind.Tappable && node.Target is View view && ScreenText.OnOffState(view) != null)
             {
-                var property = node.Target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-                if (property != null && property.PropertyType == typeof(bool) && property.CanWrite)
-                {
-                    property.SetValue(node.Target, !(bool)property.GetValue(node.Target));
-                    return;
-                }
+                Tap(node);
+                return;
+            }
+            var property = ScreenText.OnOffProperty(node.Target);
+            if (property != null)
+            {
+                property.SetValue(node.Target, !(bool)property.GetValue(node.Target));
+                return;
             }
             throw new InvalidOperationException($"[{node.Index}] {node.Description} can't be toggled.");
         }
@@ -399,7 +412,7 @@ namespace AndroidHost
         /// <summary>Waits until the screen shows this text somewhere (case ignored).</summary>
         public bool WaitForText(string text, TimeSpan? timeout = null)
         {
-            return WaitFor(() => ScreenText.Build(HeadlessScreen.ShownPages, HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs)
+            return WaitFor(() => ScreenText.Build(HeadlessScreen.CurrentPage, HeadlessScreen.Dialogs)
                 .Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0, timeout);
         }
 
@@ -454,22 +467,17 @@ namespace AndroidHost
 
         public void Invoke(Action action) => Looper.Invoke(action);
 
-        /// <summary>Finishes every activity and stops the main thread.</summary>
+        /// <summary>Closes the app: dismisses its dialogs (as the back button does) and destroys its activities.</summary>
         public void Dispose()
         {
-            try
+            Looper.Invoke(() =>
             {
-                Looper.Invoke(() =>
-                {
-                    foreach (var activity in _activities.AsEnumerable().Reverse().ToList())
-                        Destroy(activity);
-                    HeadlessScreen.Update();
-                });
-            }
-            finally
-            {
-                Looper.Quit();
-            }
+                foreach (var dialog in HeadlessScreen.Dialogs)
+                    dialog.Answer(dialog.Cancel ?? dialog.Buttons.Last());
+                foreach (var activity in _activities.AsEnumerable().Reverse().ToList())
+                    Destroy(activity);
+                HeadlessScreen.Update();
+            });
         }
     }
 }

@@ -34,12 +34,9 @@ namespace AndroidHost
 
         public void Start() => Thread.Start();
 
-        public void Quit() => _queue.CompleteAdding();
-
         public override void Post(SendOrPostCallback d, object state)
         {
-            if (!_queue.IsAddingCompleted)
-                _queue.Add((d, state));
+            _queue.Add((d, state));
         }
 
         public override void Send(SendOrPostCallback d, object state)

@@ -10,7 +10,8 @@
 //
 //   tap <target>            tap it: button, toolbar/menu item, list item, tab, "menu", tappable text
 //   type <number> <text>    put text into an entry/editor/search bar, choose a picker option,
-//                           or set a date (2024-01-31), time (13:45) or number
+//                           or set a date (2024-01-31), time (13:45) or number; a one-word
+//                           name (placeholder, hint, title) may stand for the number
 //   enter <target>          press the keyboard's enter key in an entry/editor/search bar
 //   toggle <target>         flip a switch or check box
 //   answer <button>         tap a button of the alert/action sheet on top; for a prompt, the text
@@ -20,7 +21,8 @@
 //   show                    print the page again
 //   quit                    leave (so does the end of the input)
 //
-// Lines starting with # are ignored. Errors are printed as "! ..." and the host goes on.
+// Lines starting with # are ignored. A command that fails prints "! ..." and the host goes on;
+// exceptions that escape the app's work on the main thread go to standard error.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -54,18 +56,28 @@ namespace AndroidHost
             // dialog on top changes while the user reads.
             object printLock = new object();
             string lastPrinted = null;
+            int printCount = 0;
             object shownPage = null;
             object shownDialog = null;
             (object, object) Shown() => host.Invoke(() => ((object)HeadlessScreen.CurrentPage, (object)HeadlessScreen.Dialogs.FirstOrDefault()));
-            void Print(bool always)
+            // always: print even if unchanged. printsBefore: the count when a command began; if the
+            // watcher has printed since, that print showed the command's outcome already.
+            void Print(bool always, int printsBefore = -1)
             {
                 lock (printLock)
                 {
+                    if (printsBefore >= 0 && printsBefore != printCount)
+                        return;
                     string text = host.WaitForQuiet();
                     (shownPage, shownDialog) = Shown();
                     if (!always && text == lastPrinted)
+                    {
+                        if (printsBefore >= 0)
+                            output.WriteLine("(no change)");
                         return;
+                    }
                     lastPrinted = text;
+                    printCount++;
                     output.Write(text);
                     output.Flush();
                 }
@@ -76,9 +88,12 @@ namespace AndroidHost
                 while (true)
                 {
                     Thread.Sleep(200);
-                    var (page, dialog) = Shown();
-                    if (page != shownPage || dialog != shownDialog)
-                        Print(false);
+                    lock (printLock)
+                    {
+                        var (page, dialog) = Shown();
+                        if (page != shownPage || dialog != shownDialog)
+                            Print(false);
+                    }
                 }
             }) { IsBackground = true, Name = "screen watcher" };
             Print(true);
@@ -92,6 +107,7 @@ namespace AndroidHost
                     continue;
                 if (Console.IsInputRedirected)
                     output.WriteLine("> " + line);
+                int printsBefore = printCount;
                 string command = line.Split(' ')[0].ToLowerInvariant();
                 string rest = line.Substring(command.Length).Trim();
                 try
@@ -130,7 +146,7 @@ namespace AndroidHost
                                 rest = string.Join(" ", words.Take(words.Length - 1));
                             }
                             if (!host.WaitForText(rest, TimeSpan.FromSeconds(seconds)))
-                                Console.Error.WriteLine($"! \"{rest}\" did not show within {seconds} s");
+                                output.WriteLine($"! \"{rest}\" did not show within {seconds} s");
                             break;
                         }
                         case "show":
@@ -138,21 +154,28 @@ namespace AndroidHost
                             continue;
                         case "quit":
                         case "exit":
-                            host.Dispose();
-                            return 0;
+                            return Close(host);
                         default:
-                            Console.Error.WriteLine("! unknown command: " + command + " (tap, type, enter, toggle, answer, back, wait, show, quit)");
+                            output.WriteLine("! unknown command: " + command + " (tap, type, enter, toggle, answer, back, wait, show, quit)");
                             continue;
                     }
                 }
                 catch (Exception e)
                 {
-                    Console.Error.WriteLine("! " + (e is InvalidOperationException && e.InnerException != null ? e.InnerException.Message : e.Message));
+                    output.WriteLine("! " + (e is InvalidOperationException && e.InnerException != null ? e.InnerException.Message : e.Message));
                     continue;
                 }
-                Print(false);
+                Print(false, printsBefore);
             }
+            return Close(host);
+        }
+
+        /// <summary>Closes the app's activities and ends the process, with whatever threads the app still runs.</summary>
+        private static int Close(Host host)
+        {
             host.Dispose();
+            Console.Out.Flush();
+            Environment.Exit(0);
             return 0;
         }
     }

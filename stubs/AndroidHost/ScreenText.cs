@@ -25,10 +25,10 @@ namespace AndroidHost
         public string Text { get; private set; }
 
         /// <summary>Main thread only.</summary>
-        public static ScreenText Build(IReadOnlyList<Page> shownPages, Page page, IReadOnlyList<DialogRequest> dialogs)
+        public static ScreenText Build(Page page, IReadOnlyList<DialogRequest> dialogs)
         {
             var screen = new ScreenText();
-            screen.BuildPage(shownPages, page);
+            screen.BuildPage(page);
             screen.BuildDialog(dialogs);
             screen.Text = screen.Format();
             return screen;
@@ -88,7 +88,7 @@ namespace AndroidHost
             return node;
         }
 
-        private void BuildPage(IReadOnlyList<Page> shownPages, Page page)
+        private void BuildPage(Page page)
         {
             if (page == null)
             {
@@ -98,7 +98,13 @@ namespace AndroidHost
             string title = string.IsNullOrEmpty(page.Title) ? "" : $" \"{page.Title}\"";
             Header($"== {page.GetType().FullName}{title}{(page.IsBusy ? " (busy)" : "")} ==");
 
-            foreach (var shown in shownPages)
+            var ancestors = new List<Page>();
+            for (var element = page.Parent; element != null; element = element.Parent)
+            {
+                if (element is Page ancestor)
+                    ancestors.Insert(0, ancestor);
+            }
+            foreach (var shown in ancestors)
             {
                 if (shown is FlyoutPage flyoutPage)
                     Add(0, NodeKind.FlyoutToggle, flyoutPage, flyoutPage.IsPresented ? "menu (close)" : "menu (open)", null, "menu");
@@ -283,14 +289,16 @@ namespace AndroidHost
 
             if (element is View view)
             {
-                ScreenNode own = CustomControl(view, depth, parent, collector);
                 if (HasTap(view))
                 {
-                    var tappable = Add(depth, NodeKind.Tappable, view, $"{view.GetType().Name} (tap)", parent);
+                    bool? state = OnOffState(view);
+                    string stateText = state == null ? "" : state.Value ? " on" : " off";
+                    var tappable = Add(depth, NodeKind.Tappable, view, $"{view.GetType().Name}{stateText} (tap)", parent);
                     WalkChildren(view, depth + 1, tappable, tappable);
                     Summarize(tappable);
                     return;
                 }
+                ScreenNode own = CustomControl(view, depth, parent, collector);
                 WalkChildren(view, depth, own ?? parent, collector);
                 _pendingHint = null;
                 return;
@@ -353,15 +361,11 @@ namespace AndroidHost
             if (type.Assembly == typeof(View).Assembly)
                 return null;
 
-            foreach (var name in new[] { "IsOn", "IsChecked", "IsToggled" })
+            bool? state = OnOffState(view);
+            if (state != null)
             {
-                var property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-                if (property != null && property.PropertyType == typeof(bool) && property.CanWrite)
-                {
-                    string text = TextProperty(view, "Text") ?? TextProperty(view, "Content");
-                    bool on = (bool)property.GetValue(view);
-                    return Add(depth, NodeKind.Toggle, view, $"{type.Name} {(text == null ? "" : Quote(text) + " ")}{(on ? "on" : "off")}{Disabled(view.IsEnabled)}", parent, text);
-                }
+                string text = TextProperty(view, "Text") ?? TextProperty(view, "Content");
+                return Add(depth, NodeKind.Toggle, view, $"{type.Name} {(text == null ? "" : Quote(text) + " ")}{(state.Value ? "on" : "off")}{Disabled(view.IsEnabled)}", parent, text);
             }
             string hint = TextProperty(view, "Hint");
             if (!string.IsNullOrWhiteSpace(hint))
@@ -379,6 +383,26 @@ namespace AndroidHost
                     else
                         Add(depth, NodeKind.Text, view, $"{type.Name} {Quote(text)}", parent, text);
                 }
+            }
+            return null;
+        }
+
+        /// <summary>The on/off state of a control from another library (IsOn, IsChecked or IsToggled), if it has one.</summary>
+        internal static bool? OnOffState(View view)
+        {
+            if (view.GetType().Assembly == typeof(View).Assembly)
+                return null;
+            var property = OnOffProperty(view);
+            return property == null ? (bool?)null : (bool)property.GetValue(view);
+        }
+
+        internal static PropertyInfo OnOffProperty(object target)
+        {
+            foreach (var name in new[] { "IsOn", "IsChecked", "IsToggled" })
+            {
+                var property = target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+                if (property != null && property.PropertyType == typeof(bool) && property.CanWrite)
+                    return property;
             }
             return null;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using Veltelio;
-using Veltelio.UnityWebService.VeltelioPocketClient;
+using Veltelio.UnityWebService.Client;
 
 namespace MobileAlarmCentral
 {

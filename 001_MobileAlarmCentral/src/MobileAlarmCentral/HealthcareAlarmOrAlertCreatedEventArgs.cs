@@ -1,6 +1,6 @@
 using System;
 using Microsoft.AppCenter.Analytics;
-using Veltelio.UnityWebService.VeltelioPocketClient;
+using Veltelio.UnityWebService.Client;
 
 namespace MobileAlarmCentral
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Veltelio;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

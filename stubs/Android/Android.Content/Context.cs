@@ -23,13 +23,29 @@ namespace Android.Content
 
         public virtual bool StopService(Intent service) => Android.App.Service.Stop(service.Component);
 
+        /// <summary>
+        /// The app's private data folder on this machine: MAC_APP_DATA if set, else a MobileAlarmCentral folder
+        /// under the user's local application data (the same folder the Xamarin.Essentials stand-in uses).
+        /// </summary>
+        internal static string DataDirectory { get; } =
+            Environment.GetEnvironmentVariable("MAC_APP_DATA") is string folder && folder.Length > 0
+                ? folder
+                : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "MobileAlarmCentral");
+
         /// <summary>The app's private files folder (Android's getFilesDir).</summary>
-        public virtual Java.IO.File FilesDir => new Java.IO.File(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+        public virtual Java.IO.File FilesDir
+        {
+            get
+            {
+                Directory.CreateDirectory(DataDirectory);
+                return new Java.IO.File(DataDirectory);
+            }
+        }
 
         /// <summary>The app's folder on shared storage (Android's getExternalFilesDir), created on demand.</summary>
         public virtual Java.IO.File GetExternalFilesDir(string type)
         {
-            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "external", type ?? string.Empty);
+            string path = Path.Combine(DataDirectory, "external", type ?? string.Empty);
             Directory.CreateDirectory(path);
             return new Java.IO.File(path);
         }

@@ -18,7 +18,7 @@ namespace Firebase.Messaging
 
         public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
 
-        private static string TokenFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "firebase_messaging_token");
+        private static string TokenFile => Path.Combine(Android.Content.Context.DataDirectory, "firebase_messaging_token");
 
         public Task GetToken()
         {

@@ -1,6 +1,7 @@
 // Stands in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity: the activity that shows a Forms Application, its lifecycle and the back button, on the headless screen.
 using System;
 using System.ComponentModel;
+using System.Runtime.ExceptionServices;
 using global::Android.OS;
 
 namespace Xamarin.Forms.Platform.Android
@@ -52,7 +53,17 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (HeadlessScreen.Activity != this || IsFinishing)
                     return false;
-                HeadlessScreen.Update();
+                try
+                {
+                    HeadlessScreen.Update();
+                }
+                catch (Exception e)
+                {
+                    // The page's own code failed (in OnAppearing, say); that failure is the main
+                    // thread's, and the screen goes on following the pages.
+                    var failure = ExceptionDispatchInfo.Capture(e);
+                    Device.BeginInvokeOnMainThread(failure.Throw);
+                }
                 return true;
             });
         }

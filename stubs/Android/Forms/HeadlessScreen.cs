@@ -22,17 +22,11 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The page the user sees: the top modal page or the main page, down through navigation, tabs and flyout.</summary>
         public static Page CurrentPage { get; private set; }
 
-        /// <summary>Every page that is on the screen now, outermost first.</summary>
-        public static IReadOnlyList<Page> ShownPages => s_shown;
-
         /// <summary>Alerts, action sheets and prompts waiting for an answer, oldest first; the first one is on top.</summary>
         public static IReadOnlyList<DialogRequest> Dialogs
         {
             get { lock (s_lock) return s_dialogs.ToList(); }
         }
-
-        /// <summary>Raised on the main thread when the shown page or the waiting dialogs change.</summary>
-        public static event EventHandler Changed;
 
         /// <summary>Raised when the app asks the system to open a uri (a browser, the dialer ...).</summary>
         public static event EventHandler<Uri> UriOpened;
@@ -44,31 +38,21 @@ namespace Xamarin.Forms.Platform.Android
 
         internal static void SubscribeDialogs()
         {
-            MessagingCenter.Subscribe<Page, AlertArguments>(s_subscriber, Page.AlertSignalName, (page, args) => AddDialog(new DialogRequest(page, args)));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(s_subscriber, Page.ActionSheetSignalName, (page, args) => AddDialog(new DialogRequest(page, args)));
-            MessagingCenter.Subscribe<Page, PromptArguments>(s_subscriber, Page.PromptSignalName, (page, args) => AddDialog(new DialogRequest(page, args)));
+            MessagingCenter.Subscribe<Page, AlertArguments>(s_subscriber, Page.AlertSignalName, (page, args) => AddDialog(new DialogRequest(args)));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(s_subscriber, Page.ActionSheetSignalName, (page, args) => AddDialog(new DialogRequest(args)));
+            MessagingCenter.Subscribe<Page, PromptArguments>(s_subscriber, Page.PromptSignalName, (page, args) => AddDialog(new DialogRequest(args)));
         }
 
         private static void AddDialog(DialogRequest dialog)
         {
             lock (s_lock)
                 s_dialogs.Add(dialog);
-            RaiseChanged();
         }
 
         internal static void RemoveDialog(DialogRequest dialog)
         {
             lock (s_lock)
                 s_dialogs.Remove(dialog);
-            RaiseChanged();
-        }
-
-        private static void RaiseChanged()
-        {
-            if (Device.IsInvokeRequired)
-                Device.BeginInvokeOnMainThread(() => Changed?.Invoke(null, EventArgs.Empty));
-            else
-                Changed?.Invoke(null, EventArgs.Empty);
         }
 
         /// <summary>
@@ -90,22 +74,25 @@ namespace Xamarin.Forms.Platform.Android
 
             var shown = new List<Page>();
             Collect(root, shown);
-            Page current = Leaf(root);
-
-            for (int i = s_shown.Count - 1; i >= 0; i--)
-            {
-                if (!shown.Contains(s_shown[i]))
-                    s_shown[i].SendDisappearing();
-            }
             var previous = s_shown;
+            var previousRoot = s_root;
             s_shown = shown;
-            if (root != null && root != s_root)
+            s_root = root;
+            CurrentPage = Leaf(root);
+
+            for (int i = previous.Count - 1; i >= 0; i--)
+            {
+                if (!shown.Contains(previous[i]))
+                    previous[i].SendDisappearing();
+            }
+            if (root != null && root != previousRoot)
             {
                 var screen = Device.Info.ScaledScreenSize;
                 root.IsPlatformEnabled = true;
                 root.Layout(new Rectangle(0, 0, screen.Width, screen.Height));
             }
-            s_root = root;
+            foreach (var page in shown)
+                CreateRenderers(page);
             foreach (var page in shown)
             {
                 if (!previous.Contains(page))
@@ -113,13 +100,6 @@ namespace Xamarin.Forms.Platform.Android
                     page.IsPlatformEnabled = true;
                     page.SendAppearing();
                 }
-                CreateRenderers(page);
-            }
-
-            if (current != CurrentPage)
-            {
-                CurrentPage = current;
-                Changed?.Invoke(null, EventArgs.Empty);
             }
         }
 
@@ -189,22 +169,19 @@ namespace Xamarin.Forms.Platform.Android
         private readonly ActionSheetArguments _actionSheet;
         private readonly PromptArguments _prompt;
 
-        internal DialogRequest(Page page, AlertArguments args)
+        internal DialogRequest(AlertArguments args)
         {
             Kind = DialogKind.Alert;
-            Page = page;
             _alert = args;
             Title = args.Title;
             Message = args.Message;
-            Accept = args.Accept;
             Cancel = args.Cancel;
             Buttons = new[] { args.Accept, args.Cancel }.Where(b => b != null).ToList();
         }
 
-        internal DialogRequest(Page page, ActionSheetArguments args)
+        internal DialogRequest(ActionSheetArguments args)
         {
             Kind = DialogKind.ActionSheet;
-            Page = page;
             _actionSheet = args;
             Title = args.Title;
             Cancel = args.Cancel;
@@ -216,14 +193,12 @@ namespace Xamarin.Forms.Platform.Android
             Buttons = buttons;
         }
 
-        internal DialogRequest(Page page, PromptArguments args)
+        internal DialogRequest(PromptArguments args)
         {
             Kind = DialogKind.Prompt;
-            Page = page;
             _prompt = args;
             Title = args.Title;
             Message = args.Message;
-            Accept = args.Accept;
             Cancel = args.Cancel;
             Placeholder = args.Placeholder;
             InitialValue = args.InitialValue;
@@ -232,14 +207,9 @@ namespace Xamarin.Forms.Platform.Android
 
         public DialogKind Kind { get; }
 
-        /// <summary>The page that asked.</summary>
-        public Page Page { get; }
-
         public string Title { get; }
 
         public string Message { get; }
-
-        public string Accept { get; }
 
         public string Cancel { get; }
 
@@ -256,27 +226,29 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         public void Answer(string answer)
         {
+            Action setResult;
             switch (Kind)
             {
                 case DialogKind.Alert:
                     if (Same(answer, _alert.Accept))
-                        _alert.SetResult(true);
+                        setResult = () => _alert.SetResult(true);
                     else if (Same(answer, _alert.Cancel))
-                        _alert.SetResult(false);
+                        setResult = () => _alert.SetResult(false);
                     else
                         throw new ArgumentException($"The alert has no button \"{answer}\".");
                     break;
                 case DialogKind.ActionSheet:
-                    string button = Buttons.FirstOrDefault(b => Same(answer, b));
-                    if (button == null)
-                        throw new ArgumentException($"The action sheet has no button \"{answer}\".");
-                    _actionSheet.SetResult(button);
+                    string button = Buttons.FirstOrDefault(b => Same(answer, b))
+                        ?? throw new ArgumentException($"The action sheet has no button \"{answer}\".");
+                    setResult = () => _actionSheet.SetResult(button);
                     break;
-                case DialogKind.Prompt:
-                    _prompt.SetResult(Same(answer, _prompt.Cancel) ? null : answer);
+                default:
+                    string text = Same(answer, _prompt.Cancel) ? null : answer;
+                    setResult = () => _prompt.SetResult(text);
                     break;
             }
             HeadlessScreen.RemoveDialog(this);
+            setResult();
         }
 
         private static bool Same(string a, string b) => b != null && string.Equals(a?.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
