@@ -61,6 +61,13 @@ namespace AndroidHost
                 && t.GetCustomAttributes<ActivityAttribute>(false).Any(a => a.MainLauncher))
                 ?? throw new InvalidOperationException($"{appAssembly.GetName().Name} has no activity with MainLauncher = true.");
 
+            // On Android the app's files folder is also its personal (documents) folder; here .NET takes
+            // that folder from HOME, so HOME is the app's data folder (MAC_APP_DATA), as on the phone.
+            string dataFolder = new Android.App.Application().FilesDir.AbsolutePath;
+            Environment.SetEnvironmentVariable("MAC_APP_DATA", dataFolder);
+            Environment.SetEnvironmentVariable("HOME", dataFolder);
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dataFolder, "Documents"));
+
             lock (s_startLock)
             {
                 if (s_looper == null)
@@ -73,6 +80,7 @@ namespace AndroidHost
             host.Looper.Invoke(() =>
             {
                 Android.App.Application.Context = new Android.App.Application();
+                Android.App.Application.MainThread = host.Looper;
                 Android.App.Application.ActivityStarter = intent => host.Looper.Post(() => host.StartActivity(intent));
                 Android.App.Application.ActivityFinisher = activity => host.Looper.Post(() => host.FinishActivity(activity));
                 host.StartActivity(new Intent(Android.App.Application.Context, launcher) { Action = "android.intent.action.MAIN" });
@@ -83,7 +91,13 @@ namespace AndroidHost
         /// <summary>Creates the intent's activity and brings it to the top, as the activity manager does, honouring ClearTop and SingleTop.</summary>
         private void StartActivity(Intent intent)
         {
-            Type type = intent.Component ?? throw new InvalidOperationException($"No activity handles the intent {intent.Action} {intent.Data}.");
+            Type type = intent.Component;
+            if (type == null)
+            {
+                // An intent for another app (settings screens, the dialer ...): the phone opens that app.
+                Console.Error.WriteLine($"(the app opened {intent.Action} {intent.Data})".Replace(" )", ")"));
+                return;
+            }
             var existing = _activities.LastOrDefault(a => a.GetType() == type);
             if (existing != null && intent.Flags.HasFlag(ActivityFlags.ClearTop))
             {
@@ -178,6 +192,21 @@ namespace AndroidHost
         {
             var node = FindOrThrow(target);
             Looper.Invoke(() => Tap(node));
+        }
+
+        /// <summary>Long presses the line: a long click on its element's native view (or the item or area around it).</summary>
+        public void LongPress(string target)
+        {
+            var node = FindOrThrow(target);
+            Looper.Invoke(() =>
+            {
+                for (var n = node; n != null; n = n.Parent)
+                {
+                    if (HeadlessScreen.GetView(n.Target as VisualElement)?.PerformLongClick() == true)
+                        return;
+                }
+                throw new InvalidOperationException($"Long pressing [{node.Index}] {node.Description} does nothing.");
+            });
         }
 
         private static void Tap(ScreenNode node)

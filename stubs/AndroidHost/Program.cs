@@ -5,10 +5,12 @@
 // After the app shows a new page (or an alert), the page is printed: its type and title, then one
 // numbered line per thing on it (menu, tabs, toolbar items, labels, entries, buttons, switches,
 // pickers, list items ...), then any alert, action sheet or prompt with its buttons. After each
-// command the page is printed again once it has settled. Commands, one per line; <target> is a
+// command the page is printed again once it has settled. A page that was on top only briefly
+// before it (a splash) is told of as "(showed <type>)". Commands, one per line; <target> is a
 // line's number from the last print, or its text (label, button text, placeholder, hint, title):
 //
 //   tap <target>            tap it: button, toolbar/menu item, list item, tab, "menu", tappable text
+//   longpress <target>      long press it (a view the app listens to for long clicks)
 //   type <number> <text>    put text into an entry/editor/search bar, choose a picker option,
 //                           or set a date (2024-01-31), time (13:45) or number; a one-word
 //                           name (placeholder, hint, title) may stand for the number
@@ -19,11 +21,17 @@
 //   back                    the back button
 //   wait <text> [seconds]   wait (default 20 s) until the screen shows the text
 //   show                    print the page again
+//   sip <caller> [name]     the SIP network: an INVITE from <caller> (sip:user@host:port) rings the phone
+//   sip bye                 the SIP network: the caller of the last INVITE hangs up
+//   push <json>             the push service: a data message {"key":"value",...} for the phone's push token
+//   volume <n>              the volume keys: sets the media volume to step n (0 = muted) as the user does
 //   quit                    leave (so does the end of the input)
 //
 // Lines starting with # are ignored. A command that fails prints "! ..." and the host goes on;
 // exceptions that escape the app's work on the main thread go to standard error.
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -36,6 +44,9 @@ namespace AndroidHost
         public static int Main(string[] args)
         {
             var output = Console.Out;
+            // Pages that came to the top since the last print, so one shown only briefly (a splash) is still told of.
+            var pagesShown = new ConcurrentQueue<Xamarin.Forms.Page>();
+            HeadlessScreen.PageShown += (_, page) => pagesShown.Enqueue(page);
             Host host;
             try
             {
@@ -70,6 +81,9 @@ namespace AndroidHost
                         return;
                     string text = host.WaitForQuiet();
                     (shownPage, shownDialog) = Shown();
+                    var passed = new List<Xamarin.Forms.Page>();
+                    while (pagesShown.TryDequeue(out var page))
+                        passed.Add(page);
                     if (!always && text == lastPrinted)
                     {
                         if (printsBefore >= 0)
@@ -78,6 +92,8 @@ namespace AndroidHost
                     }
                     lastPrinted = text;
                     printCount++;
+                    foreach (var page in passed.Where(p => p != shownPage))
+                        output.WriteLine($"(showed {page.GetType().FullName})");
                     output.Write(text);
                     output.Flush();
                 }
@@ -100,6 +116,7 @@ namespace AndroidHost
             watcher.Start();
 
             string line;
+            long lastInvite = -1;
             while ((line = Console.In.ReadLine()) != null)
             {
                 line = line.Trim();
@@ -116,6 +133,9 @@ namespace AndroidHost
                     {
                         case "tap":
                             host.Tap(rest);
+                            break;
+                        case "longpress":
+                            host.LongPress(rest);
                             break;
                         case "type":
                         {
@@ -152,11 +172,33 @@ namespace AndroidHost
                         case "show":
                             Print(true);
                             continue;
+                        case "sip":
+                        {
+                            var sipLib = PortSip.Droid.PortSipLib.Current ?? throw new InvalidOperationException("The phone has no SIP stack running.");
+                            if (rest == "bye")
+                            {
+                                sipLib.ReceiveBye(lastInvite);
+                                break;
+                            }
+                            int space = rest.IndexOf(' ');
+                            lastInvite = sipLib.ReceiveInvite(space < 0 ? rest : rest.Substring(0, space), space < 0 ? "" : rest.Substring(space + 1), false);
+                            if (lastInvite < 0)
+                                throw new InvalidOperationException($"The phone is not registered on the SIP server ({lastInvite}).");
+                            break;
+                        }
+                        case "push":
+                            if (!Firebase.Messaging.FirebaseMessaging.DeliverMessage(System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(rest)))
+                                throw new InvalidOperationException("The phone has no push token; nothing was delivered.");
+                            break;
+                        case "volume":
+                            ((Android.Media.AudioManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.AudioService))
+                                .SetStreamVolume(Android.Media.Stream.Music, int.Parse(rest, CultureInfo.InvariantCulture), 0);
+                            break;
                         case "quit":
                         case "exit":
                             return Close(host);
                         default:
-                            output.WriteLine("! unknown command: " + command + " (tap, type, enter, toggle, answer, back, wait, show, quit)");
+                            output.WriteLine("! unknown command: " + command + " (tap, type, enter, toggle, answer, back, wait, show, sip, push, volume, quit)");
                             continue;
                     }
                 }

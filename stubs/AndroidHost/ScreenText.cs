@@ -273,6 +273,8 @@ namespace AndroidHost
                 case Image image:
                     if (HasTap(image))
                         Add(depth, NodeKind.Tappable, image, $"Image {Quote(ImageText(image.Source) ?? "")} (tap)", parent, ImageText(image.Source));
+                    else if (HeadlessScreen.GetView(image)?.LongClickable == true)
+                        Add(depth, NodeKind.Other, image, $"Image {Quote(ImageText(image.Source) ?? "")} (long press)", parent, ImageText(image.Source));
                     return;
                 case RefreshView refreshView:
                     if (refreshView.IsRefreshing)
@@ -492,7 +494,12 @@ namespace AndroidHost
             if (source.Count == 0)
             {
                 if (itemsView.EmptyView is View emptyView)
+                {
+                    // Shown in the list's place, it takes the list's binding context as on the phone.
+                    if (emptyView.Parent == null)
+                        itemsView.AddLogicalChild(emptyView);
                     Walk(emptyView, depth + 1, parent, null);
+                }
                 else if (itemsView.EmptyView is string emptyText)
                     Line(depth + 1, Quote(emptyText));
             }

@@ -842,7 +842,11 @@ public static class Api
             });
         });
 
-        v1.MapGet("/events/{eventId:guid}/attachments/{attachmentId}", (HttpRequest request, Guid eventId, string attachmentId) => Auth(request, store, _ => NotFound()));
+        v1.MapGet("/events/{eventId:guid}/attachments/{attachmentId}", (HttpRequest request, Guid eventId, string attachmentId) => Auth(request, store, _ =>
+        {
+            var attachment = store.FindEvent(eventId)?.Attachments.FirstOrDefault(a => a.AttachmentId.ToString() == attachmentId);
+            return attachment == null ? NotFound() : Results.Bytes(Convert.FromBase64String(attachment.Content), attachment.ContentType);
+        }));
 
         v1.MapPost("/events/{eventId:guid}/phonecallback", async (HttpRequest request, Guid eventId) =>
         {
@@ -975,7 +979,7 @@ public static class Api
             TypeCode = Enums.N(Enums.AlarmTypeCodes, e.TypeCode),
             StateCode = Enums.N(Enums.AlarmStateCodes, e.StateCode),
             IsActive = e.Active,
-            Attachments = new List<object>(),
+            Attachments = e.Attachments.Select(a => new { a.AttachmentId, a.Name, a.TimestampUtc }).ToList(),
             Descriptions = e.Descriptions,
             ResponseStatus = e.ResponseStatus.Select(s => new { s.UserId, Name = store.FindUser(s.UserId)?.Name, s.AcceptedTimeUtc, s.RejectedTimeUtc }).ToList(),
             Rights = new
@@ -1183,8 +1187,8 @@ public static class Api
             {
                 var callId = Guid.NewGuid();
                 session.Log.Add(new LogItem { TimestampUtc = DateTime.UtcNow, Kind = "call " + callId, Text = body?.ToJsonString() });
-                var transport = Str(body, "Transport");
-                return new { CallId = callId, CallStreamUrl = transport == "Http" || transport == "1" ? $"https://{request.Host}/stub/calls/{callId}/stream" : null };
+                var transport = Enums.Name(Enums.AudioVideoTransport, body?["Transport"]);
+                return new { CallId = callId, CallStreamUrl = transport == "Http" ? $"https://{request.Host}/stub/calls/{callId}/stream" : null };
             });
         });
 

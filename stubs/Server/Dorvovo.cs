@@ -23,8 +23,9 @@ public static class Dorvovo
             {
                 var user = store.Data.Dorvovo.Users.FirstOrDefault(u =>
                     string.Equals(Str(u, "userName"), userName, StringComparison.OrdinalIgnoreCase) && Str(u, "password") == password);
+                // A refused sign-in still answers with a JSON object (no token), which the app reads.
                 if (user == null)
-                    return Results.Unauthorized();
+                    return Results.Problem(statusCode: StatusCodes.Status401Unauthorized);
                 var token = Convert.ToHexString(Guid.NewGuid().ToByteArray()) + Convert.ToHexString(Guid.NewGuid().ToByteArray());
                 store.DorvovoTokens[token] = user;
                 return Results.Content(new JsonObject { ["token"] = token, ["userFullName"] = Str(user, "userFullName") }.ToJsonString(Store.Json), "application/json");
@@ -102,7 +103,7 @@ public static class Dorvovo
                 {
                     var saved = (JsonObject)results.DeepClone();
                     if (!DateTime.TryParse(Str(saved, "createdDate"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var created) || created.Year < 2000)
-                        saved["createdDate"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
+                        saved["createdDate"] = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss");
                     if (Get(saved, "createdByEmployee") == null)
                         saved["createdByEmployee"] = new JsonObject { ["shortName"] = Str(user, "shortName") };
                     var color = ScoreColor(stored, Str(saved, "score"));

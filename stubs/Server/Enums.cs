@@ -36,7 +36,7 @@ public static class Enums
     public static readonly Dictionary<string, int> CallConnectType = Table("AppPhone", "Direct");
     public static readonly Dictionary<string, int> CallCategory = Table("TwoWaySpeech");
     public static readonly Dictionary<string, int> AudioVideoTransport = Table("Http");
-    public static readonly Dictionary<string, int> Availability = Table("Available");
+    public static readonly Dictionary<string, int> Availability = Table("Available", "Unavailable");
     public static readonly Dictionary<string, int> SiteRole = Table("Employee");
     public static readonly Dictionary<string, int> JournalOption = Table("None", "Optional", "Never");
     public static readonly Dictionary<string, int> JournalCategory = Table("DigitalSupervision", "SocialCareAlarm", "Localization", "PatientSignal", "Medication");

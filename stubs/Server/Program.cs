@@ -12,6 +12,7 @@ using StubServer;
 //   TrafficPort port of the traffic server (default 3428; the app tries 3428-3432)
 //   Cert        PEM file the certificate is written to (default: <temp>/mac-stub-server/cert.pem; the key goes to cert.key.pem beside it)
 //   Host        host name written into the traffic server list (default localhost)
+//   SipEnabled  true or false: whether the server gives phones SIP (default: Server.SipEnabled of the data file)
 var builder = WebApplication.CreateBuilder(args);
 builder.Configuration.AddEnvironmentVariables("STUBSERVER_");
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
@@ -25,6 +26,8 @@ var host = config["Host"] ?? "localhost";
 
 var certificate = Certificates.LoadOrCreate(certPath);
 var store = Store.Load(dataPath, host, trafficPort, httpsPort);
+if (config["SipEnabled"] is { } sipEnabled)
+    store.Data.Server.SipEnabled = bool.Parse(sipEnabled);
 var traffic = new TrafficServer(store, certificate, trafficPort);
 store.Traffic = traffic;
 

@@ -185,6 +185,17 @@ public class Alarm
     public string RulesSummary { get; set; }
     public double? Latitude { get; set; }
     public double? Longitude { get; set; }
+    public List<AttachmentItem> Attachments { get; set; } = new();
+}
+
+/// <summary>A picture attached to an alarm (as a camera in the zone takes it); Content is the file in base64.</summary>
+public class AttachmentItem
+{
+    public long AttachmentId { get; set; }
+    public string Name { get; set; }
+    public DateTime TimestampUtc { get; set; }
+    public string ContentType { get; set; } = "image/png";
+    public string Content { get; set; }
 }
 
 public class ResponseStatusItem
@@ -421,7 +432,7 @@ public class Store
     }
 
     /// <summary>Adds a new active alarm in a zone, as a resident's alarm device would, and nudges the connected clients.</summary>
-    public Alarm RaiseAlarm(Zone zone, string typeCode, string stateCode, string category, Guid? deviceId, string description)
+    public Alarm RaiseAlarm(Zone zone, string typeCode, string stateCode, string category, Guid? deviceId, string description, double? latitude = null, double? longitude = null)
     {
         Alarm alarm;
         lock (Sync)
@@ -440,8 +451,8 @@ public class Store
                 CreatedUtc = now,
                 ChangedUtc = now,
                 Users = zone.Residents.ToList(),
-                Latitude = zone.Latitude,
-                Longitude = zone.Longitude,
+                Latitude = latitude ?? zone.Latitude,
+                Longitude = longitude ?? zone.Longitude,
             };
             if (!string.IsNullOrEmpty(description))
                 alarm.Descriptions.Add(description);

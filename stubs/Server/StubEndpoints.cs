@@ -13,7 +13,8 @@ public static class StubEndpoints
     {
         var stub = app.MapGroup("/stub");
 
-        // Raises an alarm in a zone: {zoneId, typeCode, stateCode?, category?, deviceId?, description?}.
+        // Raises an alarm in a zone: {zoneId, typeCode, stateCode?, category?, deviceId?, description?, latitude?, longitude?};
+        // latitude and longitude are where a GPS alarm device reports from (default: the zone's own position).
         stub.MapPost("/alarms", async (HttpRequest request) =>
         {
             var body = await JsonNode.ParseAsync(request.Body) as JsonObject;
@@ -22,7 +23,8 @@ public static class StubEndpoints
                 zone = Guid.TryParse(Str(body, "zoneId"), out var zoneId) ? store.FindZone(zoneId) : null;
             if (zone == null) return Results.NotFound(new { error = "unknown zoneId" });
             var deviceId = Guid.TryParse(Str(body, "deviceId"), out var d) ? d : (Guid?)null;
-            var alarm = store.RaiseAlarm(zone, Str(body, "typeCode") ?? "GeneralAlarm", Str(body, "stateCode"), Str(body, "category"), deviceId, Str(body, "description"));
+            double? Coordinate(string name) => double.TryParse(Str(body, name), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var c) ? c : null;
+            var alarm = store.RaiseAlarm(zone, Str(body, "typeCode") ?? "GeneralAlarm", Str(body, "stateCode"), Str(body, "category"), deviceId, Str(body, "description"), Coordinate("latitude"), Coordinate("longitude"));
             return Results.Json(new { alarm.EventId, alarm.EventLogId, alarm.ZoneId, alarm.TypeCode, alarm.StateCode, alarm.Category, NudgedClients = store.Traffic?.ConnectedCount ?? 0 });
         });
 
@@ -35,6 +37,20 @@ public static class StubEndpoints
             if (alarm == null) return Results.NotFound();
             if (alarm.Active) store.Close(alarm, null, "closed at the device");
             return Results.Json(new { alarm.EventId, alarm.Active, alarm.StateCode });
+        });
+
+        // A GPS alarm device reports where it is now: {latitude, longitude}.
+        stub.MapPost("/alarms/{eventId:guid}/position", async (Guid eventId, HttpRequest request) =>
+        {
+            var body = await JsonNode.ParseAsync(request.Body) as JsonObject;
+            lock (store.Sync)
+            {
+                var alarm = store.FindEvent(eventId);
+                if (alarm == null) return Results.NotFound();
+                alarm.Latitude = double.Parse(Str(body, "latitude"), System.Globalization.CultureInfo.InvariantCulture);
+                alarm.Longitude = double.Parse(Str(body, "longitude"), System.Globalization.CultureInfo.InvariantCulture);
+                return Results.Ok();
+            }
         });
 
         // Moves a tracker (or a user) to a zone, as the positioning system would report.
@@ -64,6 +80,43 @@ public static class StubEndpoints
                     TrafficClients = store.Traffic?.ConnectedCount ?? 0,
                 };
                 return Results.Content(JsonSerializer.Serialize(state, Store.Json), "application/json");
+            }
+        });
+
+        // The camera of a call with HTTP transport (CallStreamUrl of POST /api/v1/calls): an MJPEG stream, a frame a
+        // second, until the call is ended (DELETE /api/v1/calls/{callId}) or the viewer goes away.
+        stub.MapGet("/calls/{callId:guid}/stream", async (HttpContext context, Guid callId) =>
+        {
+            Session session;
+            lock (store.Sync)
+                session = store.Sessions.FirstOrDefault(s => s.Log.Any(l => l.Kind == "call " + callId));
+            bool Active()
+            {
+                lock (store.Sync)
+                    return session != null && !session.Log.Any(l => l.Kind == "call " + callId && l.Text == "ended");
+            }
+            if (!Active())
+            {
+                context.Response.StatusCode = 404;
+                return;
+            }
+            lock (store.Sync)
+                session.Log.Add(new LogItem { TimestampUtc = DateTime.UtcNow, Kind = "call " + callId, Text = "streaming" });
+            context.Response.ContentType = "multipart/x-mixed-replace; boundary=frame";
+            var frame = CameraFrame();
+            try
+            {
+                while (Active())
+                {
+                    await context.Response.Body.WriteAsync(Encoding.ASCII.GetBytes($"--frame\r\nContent-Type: image/jpeg\r\nContent-Length: {frame.Length}\r\n\r\n"), context.RequestAborted);
+                    await context.Response.Body.WriteAsync(frame, context.RequestAborted);
+                    await context.Response.Body.WriteAsync(Encoding.ASCII.GetBytes("\r\n"), context.RequestAborted);
+                    await context.Response.Body.FlushAsync(context.RequestAborted);
+                    await Task.Delay(1000, context.RequestAborted);
+                }
+            }
+            catch (OperationCanceledException)
+            {
             }
         });
 
@@ -115,6 +168,27 @@ public static class StubEndpoints
         var token = Convert.ToBase64String(Encoding.UTF8.GetBytes(session.TokenId + ":" + session.Secret));
         var separator = pending.RedirectUri.Contains('?') ? "&" : "?";
         return Results.Redirect($"{pending.RedirectUri}{separator}access_token={Uri.EscapeDataString(token)}&state={Uri.EscapeDataString(pending.State)}");
+    }
+
+    /// <summary>
+    /// A camera frame: an 8x8 mid-grey baseline JPEG. Each Huffman table holds one code ("0"): DC difference category 0
+    /// and the AC end of block, so the scan is those two bits padded with ones.
+    /// </summary>
+    private static byte[] CameraFrame()
+    {
+        var jpeg = new List<byte> { 0xFF, 0xD8 };
+        jpeg.AddRange(new byte[] { 0xFF, 0xDB, 0x00, 0x43, 0x00 });
+        jpeg.AddRange(Enumerable.Repeat((byte)1, 64));
+        jpeg.AddRange(new byte[] { 0xFF, 0xC0, 0x00, 0x0B, 0x08, 0x00, 0x08, 0x00, 0x08, 0x01, 0x01, 0x11, 0x00 });
+        foreach (byte tableClass in new byte[] { 0x00, 0x10 })
+        {
+            jpeg.AddRange(new byte[] { 0xFF, 0xC4, 0x00, 0x14, tableClass, 0x01 });
+            jpeg.AddRange(new byte[15]);
+            jpeg.Add(0x00);
+        }
+        jpeg.AddRange(new byte[] { 0xFF, 0xDA, 0x00, 0x08, 0x01, 0x01, 0x00, 0x00, 0x3F, 0x00 });
+        jpeg.AddRange(new byte[] { 0x3F, 0xFF, 0xD9 });
+        return jpeg.ToArray();
     }
 
     private static string Form(string state, string provider, bool failed) =>

@@ -18,5 +18,7 @@ namespace Xamarin.Essentials
         public static void Set(string key, bool value) => Store.Set(key, value);
 
         public static void Set(string key, int value) => Store.Set(key, value);
+
+        public static void Remove(string key) => Store.Remove(key);
     }
 }

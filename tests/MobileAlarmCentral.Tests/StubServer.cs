@@ -16,7 +16,10 @@ namespace MobileAlarmCentral.Tests
     public sealed class StubServer : IDisposable
     {
         public const string CertFolder = "/tmp/mac-stub-server";
-        public const int TrafficPort = 3428;
+        /// <summary>
+        /// The app looks for its traffic server on ports 3428 to 3432; the first free one is taken.
+        /// </summary>
+        public int TrafficPort { get; }
 
         private readonly Process _process;
 
@@ -24,22 +27,47 @@ namespace MobileAlarmCentral.Tests
 
         public string Host => "localhost:" + HttpsPort;
 
-        public StubServer()
+        /// <summary>
+        /// options are more of the server's options, for example "--SipEnabled", "true".
+        /// </summary>
+        public StubServer(params string[] options)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            HttpsPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            HttpsPort = FreePort(0);
+            for (TrafficPort = 3428; FreePort(TrafficPort) == 0; TrafficPort++)
+            {
+                if (TrafficPort == 3432)
+                    throw new InvalidOperationException("The traffic-server ports 3428 to 3432 are all taken.");
+            }
             var start = new ProcessStartInfo("dotnet")
             {
                 ArgumentList = { Path.Combine(AppContext.BaseDirectory, "Server.dll"), "--HttpsPort", HttpsPort.ToString(), "--TrafficPort", TrafficPort.ToString(), "--Cert", Path.Combine(CertFolder, "cert.pem") },
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             };
+            foreach (var option in options)
+                start.ArgumentList.Add(option);
             _process = Process.Start(start);
             var line = _process.StandardOutput.ReadLineAsync();
             if (!line.Wait(TimeSpan.FromSeconds(30)) || line.Result == null || !line.Result.StartsWith("listening"))
                 throw new InvalidOperationException("The server stand-in did not start: " + line.Result);
+        }
+
+        private static int FreePort(int port)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            try
+            {
+                listener.Start();
+                return ((IPEndPoint)listener.LocalEndpoint).Port;
+            }
+            catch (SocketException)
+            {
+                return 0;
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace MobileAlarmCentral
         public AddResultPage(ServiceRecipient serviceRecipient, Assessment assessment, CheckList checkList)
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(ScoreRangesLayout, CreateColorItemTemplate());
+            OptionsList.ItemTemplate = CreateResultItemTemplate();
             // The view model is the instance declared in the page resources, so it exists only
             // after InitializeComponent; the cast yields null if that resource is missing or
             // another type.

@@ -1,4 +1,3 @@
-using GARRIVAN.encryption;
 using Microsoft.AppCenter.Analytics;
 using Veltelio;
 using Xamarin.Forms;
@@ -11,10 +10,8 @@ namespace MobileAlarmCentral
     {
         private AlarmDetailsViewModel _alarmDetailsViewModel;
 
-        public AlarmDetailsPage(Veltelio.HealthcareAlarmOrAlert alarmOrAlert, AlarmViewType alarmViewType)
+        public AlarmDetailsPage(HealthcareAlarmOrAlert alarmOrAlert, AlarmViewType alarmViewType) : this()
         {
-            InitializeComponent();
-
             // The field keeps a typed reference to the binding context for Start and Stop.
             BindingContext = _alarmDetailsViewModel = new AlarmDetailsViewModel(alarmOrAlert, alarmViewType);
 

@@ -751,7 +751,7 @@ namespace MobileAlarmCentral
             {
                 UserId = residentEntry.UserId,
                 Name = residentEntry.Name,
-            }, isFromDetails: true, triggerComponent: TriggerComponent.resident), true);
+            }, isResident: true, component: TriggerComponent.resident), true);
             IsLoading = false;
         });
 

@@ -269,18 +269,20 @@ namespace MobileAlarmCentral
         }
 
         /// <summary>
-        /// Opens the details of a live alarm on the navigation passed as the parameter. History
-        /// rows open nothing here.
+        /// Opens the details of a live alarm, or of a past event from a history row, on the
+        /// navigation passed as the parameter. A past event's own details page opens nothing.
         /// </summary>
         public ICommand ShowAlarmDetailsCommand => new Command<INavigation>(async (navigation) =>
         {
-            if (IsLoading || navigation == null || IsHistoric)
+            if (IsLoading || navigation == null || (IsHistoric && AlarmViewType != AlarmViewType.History))
                 return;
 
             IsLoading = true;
             try
             {
-                await navigation.PushAsync(new AlarmDetailsPage(AlarmOrAlert, AlarmViewType.Details));
+                await navigation.PushAsync(IsHistoric
+                    ? (Page)new AlarmHistoryDetailsPage(HistoricEvent)
+                    : new AlarmDetailsPage(AlarmOrAlert, AlarmViewType.Details));
             }
             finally
             {

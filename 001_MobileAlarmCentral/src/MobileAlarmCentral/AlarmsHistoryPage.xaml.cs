@@ -8,13 +8,14 @@ namespace MobileAlarmCentral
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AlarmsHistoryPage : ContentPageBase
     {
-        private readonly AlarmsHistoryPagingViewModel _alarmsHistoryViewModel;
+        private readonly AlarmsHistoryViewModel _alarmsHistoryViewModel;
 
         public AlarmsHistoryPage()
         {
             InitializeComponent();
 
-            BindingContext = _alarmsHistoryViewModel = new AlarmsHistoryPagingViewModel();
+            // AlarmsHistoryViewModel, so a journal entry written from the history refreshes this list.
+            BindingContext = _alarmsHistoryViewModel = new AlarmsHistoryViewModel();
         }
 
         protected override void OnAppearing()

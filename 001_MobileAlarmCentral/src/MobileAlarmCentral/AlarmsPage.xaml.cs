@@ -1,7 +1,6 @@
 using System;
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using MobileAlarmCentral.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,39 +9,39 @@ namespace MobileAlarmCentral
 {
     /// <summary>
     /// The live list of alarms and alerts, one AlarmView row each. While the page is shown it
-    /// follows the alarm client's updates and removals and counts each row's time up every second.
+    /// follows the alarm client's updates and removals and its connection state, and counts each
+    /// row's time up every second.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AlarmsPage : ContentPageBase
     {
         private readonly AlarmsViewModel _alarmsViewModel;
-        private readonly ObservableCollection<AlarmViewModel> _alarms = new ObservableCollection<AlarmViewModel>();
-        private CancellationTokenSource _cancellationTokenSource;
 
         public AlarmsPage()
         {
             InitializeComponent();
 
             BindingContext = _alarmsViewModel = new AlarmsViewModel();
-            alarmsListView.ItemsSource = _alarms;
         }
+
+        private AlarmView[] Rows => AlarmsList.Children.OfType<AlarmView>().ToArray();
 
         protected override async void OnAppearing()
         {
             base.OnAppearing();
 
-            _cancellationTokenSource = new CancellationTokenSource();
-            _alarmsViewModel.OnStart(_cancellationTokenSource.Token);
-            _alarmsViewModel.UpdateNoAlarmsTextAndImage(!_alarms.Any(), false);
+            _alarmsViewModel.Start();
+            var cancellationToken = _alarmsViewModel.CancellationTokenSource.Token;
+            _alarmsViewModel.OnStart(cancellationToken);
+            _alarmsViewModel.UpdateNoAlarmsTextAndImage(!Rows.Any(), false);
 
-            var cancellationToken = _cancellationTokenSource.Token;
             Device.StartTimer(TimeSpan.FromSeconds(1), () =>
             {
                 if (cancellationToken.IsCancellationRequested)
                     return false;
 
-                foreach (var alarm in _alarms)
-                    alarm.UpdateTimeElapsed();
+                foreach (var row in Rows)
+                    row.Model.UpdateTimeElapsed();
                 return true;
             });
 
@@ -52,33 +51,61 @@ namespace MobileAlarmCentral
 
             client.AlarmOrAlertUpdated += OnAlarmOrAlertUpdated;
             client.AlarmOrAlertRemoved += OnAlarmOrAlertRemoved;
+            client.TcpConnected += OnTcpConnected;
 
             try
             {
-                // The current alarms arrive through the update handler.
-                await client.SynchronizeExistingAlarmsAndAlertsAsync();
+                // The current alarms arrive through the update handler; a row that none of them
+                // matches was removed while another page was shown.
+                var rowsBefore = Rows;
+                var reportedIds = new HashSet<Guid>();
+                EventHandler<HealthcareAlarmOrAlertEventArgs> onReported = (s, e) => { lock (reportedIds) reportedIds.Add(e.AlarmOrAlert.AlarmOrAlert.Id); };
+                client.AlarmOrAlertUpdated += onReported;
+                try
+                {
+                    await client.SynchronizeExistingAlarmsAndAlertsAsync();
+                }
+                finally
+                {
+                    client.AlarmOrAlertUpdated -= onReported;
+                }
+
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    AlarmView[] goneRows;
+                    lock (reportedIds)
+                        goneRows = rowsBefore.Where(r => !reportedIds.Contains(r.Model.AlarmOrAlert.AlarmOrAlert.Id)).ToArray();
+                    foreach (var row in goneRows)
+                        AlarmsList.Children.Remove(row);
+                });
             }
             catch (Exception ex)
             {
                 BackLog.AddBackLogDebug(ex.ToString());
             }
 
-            _alarmsViewModel.UpdateNoAlarmsTextAndImage(!_alarms.Any(), true);
+            Device.BeginInvokeOnMainThread(() => _alarmsViewModel.UpdateNoAlarmsTextAndImage(!Rows.Any(), true));
         }
 
         protected override void OnDisappearing()
         {
-            _cancellationTokenSource?.Cancel();
-            _alarmsViewModel.OnStop();
-
             var client = App.Client;
             if (client != null)
             {
                 client.AlarmOrAlertUpdated -= OnAlarmOrAlertUpdated;
                 client.AlarmOrAlertRemoved -= OnAlarmOrAlertRemoved;
+                client.TcpConnected -= OnTcpConnected;
             }
 
+            _alarmsViewModel.OnStop();
+            _alarmsViewModel.Stop();
+
             base.OnDisappearing();
+        }
+
+        private AlarmView FindRow(HealthcareAlarmOrAlert alarmOrAlert)
+        {
+            return Rows.FirstOrDefault(r => r.Model.AlarmOrAlert.AlarmOrAlert.Id == alarmOrAlert.AlarmOrAlert.Id);
         }
 
         /// <summary>
@@ -88,11 +115,11 @@ namespace MobileAlarmCentral
         {
             Device.BeginInvokeOnMainThread(() =>
             {
-                var alarm = _alarms.FirstOrDefault(a => a.AlarmOrAlert.AlarmOrAlert.Id == e.AlarmOrAlert.AlarmOrAlert.Id);
-                if (alarm != null)
-                    alarm.UpdateAlarm(e.AlarmOrAlert);
+                var row = FindRow(e.AlarmOrAlert);
+                if (row != null)
+                    row.Model.UpdateAlarm(e.AlarmOrAlert);
                 else
-                    _alarms.Insert(0, new AlarmViewModel(e.AlarmOrAlert, AlarmViewType.Default));
+                    AlarmsList.Children.Insert(0, new AlarmView(e.AlarmOrAlert));
 
                 _alarmsViewModel.UpdateNoAlarmsTextAndImage(false, true);
             });
@@ -102,12 +129,17 @@ namespace MobileAlarmCentral
         {
             Device.BeginInvokeOnMainThread(() =>
             {
-                var alarm = _alarms.FirstOrDefault(a => a.AlarmOrAlert.AlarmOrAlert.Id == e.AlarmOrAlert.AlarmOrAlert.Id);
-                if (alarm != null)
-                    _alarms.Remove(alarm);
+                var row = FindRow(e.AlarmOrAlert);
+                if (row != null)
+                    AlarmsList.Children.Remove(row);
 
-                _alarmsViewModel.UpdateNoAlarmsTextAndImage(!_alarms.Any(), true);
+                _alarmsViewModel.UpdateNoAlarmsTextAndImage(!Rows.Any(), true);
             });
+        }
+
+        private void OnTcpConnected(bool isConnected)
+        {
+            Device.BeginInvokeOnMainThread(() => _alarmsViewModel.OnTcpConnected(isConnected));
         }
     }
 }

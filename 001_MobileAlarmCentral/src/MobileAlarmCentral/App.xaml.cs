@@ -127,6 +127,11 @@ namespace MobileAlarmCentral
 
             Utils.GetHelpArticles();
 
+            // An incoming SIP call opens the call page over whatever is shown; the sender is the
+            // caller's name.
+            MessagingCenter.Subscribe<object, long>(this, Utils.SipInviteIncoming, (sender, sessionId) =>
+                Device.BeginInvokeOnMainThread(() => MainPage.Navigation.PushModalAsync(new CallPage(sender as string, sessionId, true))));
+
             _ = StartAsync();
         }
 
@@ -155,6 +160,12 @@ namespace MobileAlarmCentral
                 catch (Exception ex)
                 {
                     BackLog.AddBackLogDebug(ex.ToString());
+                    // The server no longer accepts the stored token: the user logs in again.
+                    if (ex is ApiException apiException && apiException.StatusCode == 401)
+                    {
+                        await NavigateToLogin(true);
+                        return;
+                    }
                 }
 
                 Device.BeginInvokeOnMainThread(() => MainPage = new MainPage());

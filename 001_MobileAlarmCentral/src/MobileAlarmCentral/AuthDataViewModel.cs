@@ -41,10 +41,10 @@ namespace MobileAlarmCentral
             // The push token is shown only once it has been sent; otherwise the row is empty.
             AuthDataItems.Add(new KeyValuePair<string, string>(AppResources.PushToken.ToUpperInvariant(), App.IsPushTokenSent ? App.PushToken : string.Empty));
 
-            AuthDataItems.Add(new KeyValuePair<string, string>(AppResources.RootCertificate.ToUpperInvariant(), $"{App.VeltelioCertificate.Thumbprint}{Environment.NewLine}{Environment.NewLine}{AppResources.Expires} {App.VeltelioCertificateExpirationDate.ToShortDateString()}"));
+            AuthDataItems.Add(new KeyValuePair<string, string>(AppResources.RootCertificate.ToUpperInvariant(), $"{App.VeltelioCertificate?.Thumbprint}{Environment.NewLine}{Environment.NewLine}{AppResources.Expires} {App.VeltelioCertificateExpirationDate.ToShortDateString()}"));
             // Both certificate rows use the same heading; the current certificate is listed first,
             // then the old one.
-            AuthDataItems.Add(new KeyValuePair<string, string>(AppResources.RootCertificate.ToUpperInvariant(), $"{App.OldVeltelioCertificate.Thumbprint}{Environment.NewLine}{Environment.NewLine}{AppResources.Expires} {App.OldVeltelioCertificateExpirationDate.ToShortDateString()}"));
+            AuthDataItems.Add(new KeyValuePair<string, string>(AppResources.RootCertificate.ToUpperInvariant(), $"{App.OldVeltelioCertificate?.Thumbprint}{Environment.NewLine}{Environment.NewLine}{AppResources.Expires} {App.OldVeltelioCertificateExpirationDate.ToShortDateString()}"));
 
         }
     }

@@ -269,6 +269,23 @@ namespace MobileAlarmCentral
             OnPropertyChanged(nameof(IsSupervisionVisible));
         }
 
+        public string CallText => Resx.AppResources.Call;
+
+        /// <summary>
+        /// Opens the live video of the first option whose target can send video. A view model
+        /// that must know of it overrides this and calls the base command.
+        /// </summary>
+        public virtual ICommand SupervisionCommand => new Command(async () =>
+        {
+            var callOption = CallOptions?.FirstOrDefault(co => co.TargetCanSendVideo);
+            if (callOption == null || IsLoading)
+                return;
+
+            IsLoading = true;
+            await Navigation.PushAsync(new DigitalSupervisionPage(this, callOption));
+            IsLoading = false;
+        });
+
         /// <summary>
         /// Loads the call options of a zone. Errors reach the caller.
         /// </summary>
@@ -279,15 +296,28 @@ namespace MobileAlarmCentral
         }
 
         /// <summary>
-        /// Calls with the first option of the category. A direct option dials its number from this
-        /// phone; any other is set up by the server, which calls this phone's number from the basic
-        /// setup. eventId ties the call to an alarm; Guid.Empty means none.
+        /// Calls with an option of the category; with more than one the user picks it from a list.
+        /// A direct option dials its number from this phone. Any other goes through the app over
+        /// SIP when this phone is registered on the SIP server, and the call page opens; otherwise
+        /// the server sets it up and rings this phone's number from the basic setup. eventId ties
+        /// the call to an alarm; Guid.Empty means none.
         /// </summary>
         public async Task ShowCallOptions(CallCategory callCategory, Guid eventId = default)
         {
-            var callOption = CallOptions?.FirstOrDefault(co => co.Categories?.Contains(callCategory) == true);
-            if (callOption == null || IsLoading)
+            var callOptions = CallOptions?.Where(co => co.Categories?.Contains(callCategory) == true).ToList();
+            if (callOptions == null || callOptions.Count == 0 || IsLoading)
                 return;
+
+            var callOption = callOptions[0];
+            if (callOptions.Count > 1)
+            {
+                var names = callOptions.Select(co => co.Type == CallConnectType.Direct ? co.Number : Resx.AppResources.AppCall).ToArray();
+                var choice = await Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayActionSheet(Resx.AppResources.Call, Resx.AppResources.Cancel, null, names));
+                var index = Array.IndexOf(names, choice);
+                if (index < 0)
+                    return;
+                callOption = callOptions[index];
+            }
 
             if (callOption.Type == CallConnectType.Direct)
             {
@@ -298,10 +328,24 @@ namespace MobileAlarmCentral
             IsLoading = true;
             try
             {
+                var sipDevice = Utils.SipService?.RegistrationState() == SipRegistrationState.Connected ? await SecureStorageHelper.GetSipDeviceAsync().ConfigureAwait(false) : null;
                 using (var webClient = AppClient.GetWebClient())
                 {
-                    await webClient.AppCallsClient.CreatePhoneCallAsync(callOption, App.Login?.Telephone, CancellationTokenSource.Token,
-                        eventId == Guid.Empty ? (Guid?)null : eventId);
+                    if (sipDevice != null)
+                    {
+                        var sipSession = await webClient.AppSipCallsClient.CreateSipSessionAsync(callOption, callCategory, sipDevice.DeviceName, callOption.TargetId?.ToString(),
+                            CancellationTokenSource.Token, null, eventId == Guid.Empty ? (Guid?)null : eventId).ConfigureAwait(false);
+                        var sessionId = Utils.SipService.CallSip(sipSession.ToSipDeviceIdentifier, false);
+                        if (sessionId > 0)
+                            await Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.Navigation.PushModalAsync(new CallPage(callOption.Number, sessionId, false)));
+                        else
+                            DisplayMessage(Resx.AppResources.Fail, Resx.AppResources.CallFailed);
+                    }
+                    else
+                    {
+                        await webClient.AppCallsClient.CreatePhoneCallAsync(callOption, App.Login?.Telephone, CancellationTokenSource.Token,
+                            eventId == Guid.Empty ? (Guid?)null : eventId);
+                    }
                 }
             }
             catch (Exception ex)

@@ -24,6 +24,8 @@ namespace MobileAlarmCentral
         public CheckListPage(ServiceRecipient serviceRecipient, Assessment assessment, CheckList checkList)
         {
             InitializeComponent();
+            CheckPointList.ItemTemplate = LoadDataTemplate();
+            BindableLayout.SetItemTemplate(SelectedOptionsLayout, new DataTemplate(CreateNameItemTemplate));
             // The view model is the instance declared in the page's XAML resources, so bindings
             // there and this property share one object; the cast yields null if that resource is
             // missing or of another type.

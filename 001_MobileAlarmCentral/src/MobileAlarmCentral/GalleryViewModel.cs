@@ -145,6 +145,22 @@ namespace MobileAlarmCentral
             }
         }
 
+        /// <summary>
+        /// Set once SupervisionCommand has opened the live video; the page then leaves the
+        /// navigation stack when it disappears.
+        /// </summary>
+        public bool IsSupervisionHappened { get; private set; }
+
+        /// <summary>
+        /// Opens the live video of the alarm's zone (the call options copied from the parent).
+        /// </summary>
+        public override ICommand SupervisionCommand => new Command(() =>
+        {
+            if (IsSupervisionVisible)
+                IsSupervisionHappened = true;
+            base.SupervisionCommand.Execute(null);
+        });
+
         public GalleryViewModel(AlarmDetailsViewModel parent) : base()
         {
             ParentModel = parent;

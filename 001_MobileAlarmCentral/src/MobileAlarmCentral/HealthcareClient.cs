@@ -151,6 +151,8 @@ namespace MobileAlarmCentral
             {
                 Utils.NativeService?.StartService();
                 Utils.NativeService?.InitPushNotifications();
+                // Registers this phone on the SIP server when the server's configuration has SIP.
+                Utils.SipService?.StartReconnectSip();
             }
             catch (Exception ex)
             {

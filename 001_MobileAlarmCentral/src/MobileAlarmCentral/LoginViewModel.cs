@@ -471,7 +471,7 @@ namespace MobileAlarmCentral
                     // logged so the screen still unlocks.
                     if (IsRoleEmpty || (!ReceiveAlarmsFromMultipleLocations && string.IsNullOrEmpty(Sitename)))
                     {
-                        await Task.Run(() => App.Client.CreateTraceTelemetryAsync(nameof(LoginViewModel) + "." + nameof(LoginCommand), "Calling client.DeleteTokenAsync()"));
+                        await Task.Run(() => healthcareClient.CreateTraceTelemetryAsync(nameof(LoginViewModel) + "." + nameof(LoginCommand), "Calling client.DeleteTokenAsync()"));
                         BackLog.AddBackLogDebug($"{nameof(LoginViewModel)}.{nameof(LoginCommand)}: Calling client.{nameof(healthcareClient.DeleteTokenAsync)}()");
 
                         try
@@ -480,7 +480,7 @@ namespace MobileAlarmCentral
                         }
                         catch (Exception ex)
                         {
-                            await Task.Run(() => App.Client.CreateTraceTelemetryAsync(nameof(LoginViewModel) + "." + nameof(LoginCommand), "Calling client.DeleteTokenAsync() failed " + ex.Message, "", TraceSeverity.Warning));
+                            await Task.Run(() => healthcareClient.CreateTraceTelemetryAsync(nameof(LoginViewModel) + "." + nameof(LoginCommand), "Calling client.DeleteTokenAsync() failed " + ex.Message, "", TraceSeverity.Warning));
                             BackLog.AddBackLogDebug($"{nameof(LoginViewModel)}.{nameof(LoginCommand)}: Calling client.{nameof(healthcareClient.DeleteTokenAsync)}() failed {ex.Message}");
                         }
 

@@ -296,6 +296,59 @@ namespace MobileAlarmCentral
             _updateCoordinatesCts?.Cancel();
         }
 
+        private static readonly TimeSpan UpdateCoordinatesInterval = TimeSpan.FromSeconds(10);
+
+        /// <summary>
+        /// While the page is shown, asks the server for the alarm's latest device position; when it
+        /// has moved, the marker, the "last updated" line and the address follow it.
+        /// </summary>
+        private async Task UpdateCoordinatesContinuouslyAsync(CancellationToken cancellationToken)
+        {
+            while (!cancellationToken.IsCancellationRequested)
+            {
+                try
+                {
+                    await Task.Delay(UpdateCoordinatesInterval, cancellationToken).ConfigureAwait(false);
+
+                    GetEventDetailsResponse details;
+                    using (var webClient = _client.GetWebClient())
+                    {
+                        details = await webClient.AppEventsClient.GetEventDetailsAsync(_alarmOrAlert.AlarmOrAlert.Id, "Position", cancellationToken).ConfigureAwait(false);
+                    }
+
+                    var devicePosition = details?.PositionHistory?.FirstOrDefault();
+                    if (devicePosition?.GpsLocation == null)
+                        continue;
+
+                    SetTimeStamp(devicePosition);
+                    var moved = !devicePosition.GpsLocation.Latitude.Equals(_lat) || !devicePosition.GpsLocation.Longitude.Equals(_long);
+                    _lat = devicePosition.GpsLocation.Latitude;
+                    _long = devicePosition.GpsLocation.Longitude;
+
+                    if (moved)
+                        _ = Task.Run(() => PopulateAddressAsync());
+
+                    // The marker exists once the web view has loaded; a page left before that ends
+                    // the loop here.
+                    await Task.WhenAny(_loadedTcs.Task, Task.Delay(Timeout.Infinite, cancellationToken)).ConfigureAwait(false);
+                    cancellationToken.ThrowIfCancellationRequested();
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        _webView.Eval($"marker.setLatLng([{_position}]);");
+                        SetPopupContent();
+                    });
+                }
+                catch (OperationCanceledException)
+                {
+                    break;
+                }
+                catch (Exception)
+                {
+                    // A failed request is tried again at the next interval.
+                }
+            }
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();

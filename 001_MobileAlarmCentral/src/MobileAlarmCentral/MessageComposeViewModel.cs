@@ -181,15 +181,15 @@ namespace MobileAlarmCentral
             IsBusy = true;
 
             var _message = new Message();
-            // The id is 0 and the department id is sent as hsaId.
+            // The id is 0.
             await _message.SendMessage(
             id: 0,
-            serviceRecipientsId : SelectedServiceRecipient.id,
-            customernumber: SelectedServiceRecipient.epjId,
-            hsaId: KeyStore.DepartmentId,
+            serviceRecipientId : SelectedServiceRecipient.id,
+            epjId: SelectedServiceRecipient.epjId,
+            departmentId: KeyStore.DepartmentId,
             messageText: MessageText,
-            occasion: FortmatPickTime(),
-            date: FortmatCurrentTime());
+            date: FortmatPickTime(),
+            createdDate: FortmatCurrentTime());
 
             // The page is closed after the send, whatever its outcome.
             await Navigation.PopAsync();
@@ -204,10 +204,10 @@ namespace MobileAlarmCentral
         private string FortmatPickTime()
         {
             System.DateTime result;
-            // If parsing fails, result stays at DateTime.MinValue and is sent as
-            // "0001-01-01T00:00:00". The pattern uses 12-hour "hh", so "5/3/2024 14:00:00" does
-            // not parse.
-            System.DateTime.TryParseExact(PickedDate, "d/M/yyyy hh:mm:ss", null, System.Globalization.DateTimeStyles.None, out result);
+            // PickedDate is written with DateTime.ToString(), so it is read back in the same
+            // culture. If parsing fails, result stays at DateTime.MinValue and is sent as
+            // "0001-01-01T00:00:00".
+            System.DateTime.TryParse(PickedDate, out result);
             return result.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss");
         }
 

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Veltelio;
-using Veltelio.AbstractMobileApp;
 using Veltelio.UnityWebService.Client;
 using Xamarin.Forms;
 

@@ -122,15 +122,15 @@ namespace MobileAlarmCentral
             {
                 // Picks the position with the latest LastUpdatedUTC.
                 var recentIndoorPosition = new ObservableCollection<IndoorPositionViewModel>(IndoorPositions.OrderByDescending(i => i.LastUpdatedUTC)).First();
-                unitMac = recentIndoorPosition?.Location?.ZoneId?.ToString();
+                unitMac = recentIndoorPosition?.Location?.ZoneId.ToString();
                 lastKnownRoom = recentIndoorPosition?.Location?.Name;
             }
 
             var reportWrongPositionObject = new ReportWrongPositionObject(
-                userId: Model?.UserId.ToString() ?? "",
-                unitMac: unitMac,
-                lastKnownRoom: lastKnownRoom,
-                component: Component
+                id: Model?.UserId.ToString() ?? "",
+                triggerZoneId: unitMac,
+                triggerZoneName: lastKnownRoom,
+                triggerComponent: Component
             );
 
             await Navigation.PushAsync(new ReportWrongPosition(reportWrongPositionObject), true);

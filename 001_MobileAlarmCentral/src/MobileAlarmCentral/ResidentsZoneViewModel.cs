@@ -1,5 +1,4 @@
 using Veltelio;
-using Veltelio.AbstractMobileApp;
 using Veltelio.UnityWebService.Client;
 using System;
 using System.Linq;

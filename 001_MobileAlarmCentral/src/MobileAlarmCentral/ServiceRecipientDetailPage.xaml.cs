@@ -1,4 +1,3 @@
-using MobileAlarmCentral.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -21,6 +20,8 @@ namespace MobileAlarmCentral
         public ServiceRecipientDetailPage(ServiceRecipient serviceRecipient)
         {
             InitializeComponent();
+            MessageList.ItemTemplate = CreateMessageTemplate();
+            AssessmentList.ItemTemplate = new DataTemplate(CreateRecipientCell);
             // The view model is the XAML resource "vm", so it exists only after
             // InitializeComponent; if that resource is not this type, the cast gives null and the
             // next line throws.

@@ -218,7 +218,7 @@ namespace MobileAlarmCentral
         /// </summary>
         public async Task GetMessages()
         {
-            if (UserAccessHelper.CheckAccess("Message", "NoAccess"))
+            if (UserAccessHelper.CheckAccess("Message", new[] {"NoAccess"}))
             {
                 CalculatedCellWidth = 0;
                 MessageGridHeight = 0;
@@ -295,7 +295,7 @@ namespace MobileAlarmCentral
         {
             // Both "NoAccess" and "ReadOnly" users are redirected instead of reaching the compose
             // page.
-            if (UserAccessHelper.CheckAccess("Message", "NoAccess", "ReadOnly"))
+            if (UserAccessHelper.CheckAccess("Message", new[] {"NoAccess", "ReadOnly"}))
             {
                 await UserAccessHelper.Redirect();
                 return;

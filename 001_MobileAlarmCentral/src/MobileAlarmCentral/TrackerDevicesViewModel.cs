@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Veltelio.UnityWebService.Client.Sensors;
 using Xamarin.Forms;
 
 namespace MobileAlarmCentral

@@ -208,9 +208,10 @@ namespace MobileAlarmCentral
         }
 
         /// <summary>
-        /// Returns false when there is no token. Otherwise it connects to port 80 on the token's
-        /// host and waits up to 3 s. On timeout the client is closed and the result is false. The
-        /// time of the test is recorded before connecting.
+        /// Returns false when there is no token. Otherwise it connects to the token's host, on the
+        /// port its host name carries ("host:port") or else port 80, and waits up to 3 s. On
+        /// timeout the client is closed and the result is false. The time of the test is recorded
+        /// before connecting.
         /// </summary>
         public static bool PingHost()
         {
@@ -219,7 +220,8 @@ namespace MobileAlarmCentral
             _threadSynchObject.Reset();
             System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
             bool result = false;
-            client.BeginConnect(App.Token.Hostname, 80, new AsyncCallback(OnTcpConnected), client);
+            var hostAndPort = App.Token.Hostname.Split(':');
+            client.BeginConnect(hostAndPort[0], hostAndPort.Length > 1 ? int.Parse(hostAndPort[1]) : 80, new AsyncCallback(OnTcpConnected), client);
             if (_threadSynchObject.WaitOne(3000, false)) result = _isSocketConnected; else client.Close();
             return result;
         }

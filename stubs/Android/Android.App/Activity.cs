@@ -2,6 +2,7 @@
 // The host drives the lifecycle through the Perform* methods (Android's activity thread does the same);
 // StartActivity goes to Application.ActivityStarter and Finish to Application.ActivityFinisher.
 using System;
+using System.Threading;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -68,10 +69,14 @@ namespace Android.App
             Application.ActivityFinisher?.Invoke(this);
         }
 
-        /// <summary>The host has one UI thread of its own making, so the action runs at once on the caller's thread.</summary>
+        /// <summary>Runs the action at once on the main thread, else posts it to the main thread.</summary>
         public void RunOnUiThread(Action action)
         {
-            action();
+            var main = Application.MainThread;
+            if (main == null || SynchronizationContext.Current == main)
+                action();
+            else
+                main.Post(_ => action(), null);
         }
 
         /// <summary>Grants the permissions (the host machine grants what the app asks) and answers the activity's callback.</summary>

@@ -6,7 +6,10 @@
 //   Android.App.Application.ActivityFinisher  Action<Activity>: Activity.Finish() reports the finishing activity to it; the host
 //                                            then calls PerformPause/PerformDestroy and shows the activity below.
 //   Android.App.Application.PackageNameValue  the package name every Context reports.
+//   Android.App.Application.MainThread        the main thread's SynchronizationContext; the host sets it. Activity.RunOnUiThread
+//                                            and Handler.Post hand their work to it, as Android's main looper runs it.
 using System;
+using System.Threading;
 using Android.Content;
 
 namespace Android.App
@@ -20,5 +23,7 @@ namespace Android.App
         public static Action<Activity> ActivityFinisher { get; set; }
 
         public static string PackageNameValue { get; set; } = "com.veltelio.mac";
+
+        public static SynchronizationContext MainThread { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for Android.App.Notification, NotificationManager, NotificationChannel, PendingIntent and their enums (Mono.Android):
-// the notification manager keeps the posted notifications and the channels.
+// the notification manager keeps the posted notifications and the channels, and logs what it shows and takes away.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -132,14 +132,18 @@ namespace Android.App
             }
         }
 
+        /// <summary>Shows the notification under the id (replacing one shown there) and logs it, as the status bar would show it.</summary>
         public void Notify(int id, Notification notification)
         {
             lock (_active) _active[id] = notification;
+            Android.Util.Log.Info("NotificationManager", $"notify {id} channel={notification.ChannelId} {notification}");
         }
 
         public void Cancel(int id)
         {
-            lock (_active) _active.Remove(id);
+            bool removed;
+            lock (_active) removed = _active.Remove(id);
+            if (removed) Android.Util.Log.Info("NotificationManager", $"cancel {id}");
         }
 
         public StatusBarNotification[] GetActiveNotifications()

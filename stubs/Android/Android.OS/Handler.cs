@@ -1,4 +1,4 @@
-// Stands in for Android.OS.Handler (Mono.Android): named only as a constructor argument; posts run on the thread pool.
+// Stands in for Android.OS.Handler (Mono.Android): posts run on the main thread (Application.MainThread), as a Handler of the main looper does.
 using System;
 
 namespace Android.OS
@@ -7,7 +7,10 @@ namespace Android.OS
     {
         public bool Post(Action action)
         {
-            System.Threading.Tasks.Task.Run(action);
+            var main = Android.App.Application.MainThread;
+            if (main == null)
+                return false;
+            main.Post(_ => action(), null);
             return true;
         }
     }

@@ -1,4 +1,4 @@
-// Stands in for Android.OS.PowerManager, its WakeLock and WakeLockFlags (Mono.Android).
+// Stands in for Android.OS.PowerManager, its WakeLock and WakeLockFlags (Mono.Android): a wake lock that wakes the device logs that the screen came on.
 using System;
 
 namespace Android.OS
@@ -45,7 +45,11 @@ namespace Android.OS
             public void Acquire()
             {
                 _count++;
-                if ((_flags & WakeLockFlags.AcquireCausesWakeup) != 0) _owner.IsInteractive = true;
+                if ((_flags & WakeLockFlags.AcquireCausesWakeup) != 0)
+                {
+                    _owner.IsInteractive = true;
+                    Android.Util.Log.Info("PowerManager", "screen on (wake lock " + Tag + ")");
+                }
             }
 
             public void Release()

@@ -1,4 +1,4 @@
-// Stands in for Android.Views.View, ViewGroup (+LayoutParams, MarginLayoutParams) and GravityFlags (Mono.Android):
+// Stands in for Android.Views.View (+LongClickEventArgs), ViewGroup (+LayoutParams, MarginLayoutParams) and GravityFlags (Mono.Android):
 // a tree of views with ids, looked up by id; no drawing.
 using System;
 using System.Collections.Generic;
@@ -55,7 +55,11 @@ namespace Android.Views
 
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
+        public bool LongClickable { get; set; }
+
         public event EventHandler Click;
+
+        public event EventHandler<LongClickEventArgs> LongClick;
 
         public void SetBackgroundColor(Android.Graphics.Color color) => BackgroundColor = color;
 
@@ -67,11 +71,30 @@ namespace Android.Views
             return true;
         }
 
+        /// <summary>Raises LongClick when the view is enabled and long-clickable, as a long press does; true when a listener handled it.</summary>
+        public bool PerformLongClick()
+        {
+            if (!Enabled || !LongClickable || LongClick == null) return false;
+            var e = new LongClickEventArgs(true);
+            LongClick(this, e);
+            return e.Handled;
+        }
+
         public View FindViewById(int id) => FindViewTraversal(id);
 
         public T FindViewById<T>(int id) where T : View => FindViewTraversal(id) as T;
 
         internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
+
+        public class LongClickEventArgs : EventArgs
+        {
+            public LongClickEventArgs(bool handled)
+            {
+                Handled = handled;
+            }
+
+            public bool Handled { get; set; }
+        }
     }
 
     public class ViewGroup : View

@@ -11,7 +11,7 @@ namespace Xamarin.Forms
         public static bool IsInitialized { get; private set; }
 
         /// <summary>The activity that called Init last.</summary>
-        public static global::Android.Content.Context Context { get; private set; }
+        internal static global::Android.Content.Context Context { get; private set; }
 
         /// <summary>The app's private files folder, where isolated storage and Application.Properties live.</summary>
         internal static string DataDirectory => Context.FilesDir.AbsolutePath;

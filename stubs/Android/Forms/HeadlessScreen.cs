@@ -13,6 +13,7 @@ namespace Xamarin.Forms.Platform.Android
         private static readonly object s_lock = new object();
         private static readonly List<DialogRequest> s_dialogs = new List<DialogRequest>();
         private static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> s_renderers = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
+        private static readonly ConditionalWeakTable<Cell, object> s_appearedRows = new ConditionalWeakTable<Cell, object>();
         private static List<Page> s_shown = new List<Page>();
         private static Page s_root;
 
@@ -27,6 +28,9 @@ namespace Xamarin.Forms.Platform.Android
         {
             get { lock (s_lock) return s_dialogs.ToList(); }
         }
+
+        /// <summary>Raised on the main thread when another page comes to the top of the screen, however briefly.</summary>
+        public static event EventHandler<Page> PageShown;
 
         /// <summary>Raised when the app asks the system to open a uri (a browser, the dialer ...).</summary>
         public static event EventHandler<Uri> UriOpened;
@@ -78,7 +82,10 @@ namespace Xamarin.Forms.Platform.Android
             var previousRoot = s_root;
             s_shown = shown;
             s_root = root;
+            var previousPage = CurrentPage;
             CurrentPage = Leaf(root);
+            if (CurrentPage != null && CurrentPage != previousPage)
+                PageShown?.Invoke(null, CurrentPage);
 
             for (int i = previous.Count - 1; i >= 0; i--)
             {
@@ -133,20 +140,77 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        /// <summary>Gives each view of the page that has a registered renderer its renderer, once.</summary>
+        /// <summary>
+        /// Raises ItemAppearing for each row of a shown list that has not appeared yet, as the list's
+        /// renderer does when it puts a row on the screen; rows of a new items source appear anew.
+        /// </summary>
+        private static void AppearRows(ListView listView)
+        {
+            var controller = (IListViewController)listView;
+            var items = ((ITemplatedItemsView<Cell>)listView).TemplatedItems;
+            var rows = new List<Cell>();
+            if (listView.IsGroupingEnabled)
+            {
+                for (int g = 0; g < items.Count; g++)
+                {
+                    var group = items.GetGroup(g);
+                    for (int i = 0; i < group.Count; i++)
+                        rows.Add(group[i]);
+                }
+            }
+            else
+            {
+                for (int i = 0; i < items.Count; i++)
+                    rows.Add(items[i]);
+            }
+            foreach (var cell in rows)
+            {
+                if (!s_appearedRows.TryGetValue(cell, out _))
+                {
+                    s_appearedRows.Add(cell, null);
+                    controller.SendCellAppearing(cell);
+                }
+            }
+        }
+
+        /// <summary>The native view of a shown element (its renderer), or null.</summary>
+        public static global::Android.Views.View GetView(VisualElement element)
+        {
+            return element != null && s_renderers.TryGetValue(element, out var renderer) ? renderer as global::Android.Views.View : null;
+        }
+
+        private sealed class EffectControlProvider : IEffectControlProvider
+        {
+            private readonly global::Android.Views.ViewGroup _container;
+
+            public EffectControlProvider(global::Android.Views.ViewGroup container)
+            {
+                _container = container;
+            }
+
+            public void RegisterEffect(Effect effect)
+            {
+                if (effect is PlatformEffect platformEffect)
+                    platformEffect.SetContainer(_container);
+            }
+        }
+
+        /// <summary>Gives each view of the page its renderer (the registered one, or the default), once.</summary>
         private static void CreateRenderers(Element element)
         {
             if (element is VisualElement visualElement && !(element is Page) && !s_renderers.TryGetValue(visualElement, out _))
             {
                 var rendererType = Registrar.Registered.GetHandlerTypeForObject(visualElement);
-                IVisualElementRenderer renderer = null;
+                IVisualElementRenderer renderer = new DefaultRenderer(Activity);
                 if (rendererType != null && typeof(IVisualElementRenderer).IsAssignableFrom(rendererType))
-                {
                     renderer = (IVisualElementRenderer)Activator.CreateInstance(rendererType, (global::Android.Content.Context)Activity);
-                    renderer.SetElement(visualElement);
-                }
+                renderer.SetElement(visualElement);
                 s_renderers.Add(visualElement, renderer);
+                // As a renderer does: the element's platform effects get the renderer's view as their container and are attached.
+                EffectUtilities.RegisterEffectControlProvider(new EffectControlProvider(renderer as global::Android.Views.ViewGroup), null, visualElement);
             }
+            if (element is ListView listView)
+                AppearRows(listView);
             foreach (var child in element.LogicalChildren)
             {
                 if (!(child is Page))

@@ -1,4 +1,4 @@
-// Stands in for the renderer base types of Xamarin.Forms.Platform.Android (IVisualElementRenderer, ElementChangedEventArgs<T>, AppCompat.ViewRenderer<TView,TNativeView>, AppCompat.FrameRenderer): a native view that follows a Forms element's properties; the headless screen creates one for each shown view whose type has an [ExportRenderer].
+// Stands in for the renderer base types of Xamarin.Forms.Platform.Android (IVisualElementRenderer, ElementChangedEventArgs<T>, DefaultRenderer, AppCompat.ViewRenderer<TView,TNativeView>, AppCompat.FrameRenderer): a native view that follows a Forms element's properties; the headless screen creates one for each shown view (the DefaultRenderer where its type has no [ExportRenderer]).
 using System;
 using System.ComponentModel;
 using global::Android.Content;
@@ -23,6 +23,18 @@ namespace Xamarin.Forms.Platform.Android
         public TElement NewElement { get; }
 
         public TElement OldElement { get; }
+    }
+
+    /// <summary>The view of an element whose type has no renderer of its own.</summary>
+    public class DefaultRenderer : global::Android.Views.ViewGroup, IVisualElementRenderer
+    {
+        public DefaultRenderer(Context context) : base(context)
+        {
+        }
+
+        public VisualElement Element { get; private set; }
+
+        public void SetElement(VisualElement element) => Element = element;
     }
 
     /// <summary>Ties a renderer to its element: swaps the element, follows its PropertyChanged and raises OnElementChanged.</summary>

@@ -1,6 +1,7 @@
 // Stands in for Rg.Plugins.Popup's PopupPage: a page that PopupNavigation shows over the app through its modal navigation.
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 namespace Rg.Plugins.Popup.Pages
@@ -42,5 +43,15 @@ namespace Rg.Plugins.Popup.Pages
         internal Task AppearingAnimationEndAsync() => OnAppearingAnimationEndAsync();
 
         internal Task DisappearingAnimationBeginAsync() => OnDisappearingAnimationBeginAsync();
+
+        /// <summary>
+        /// The back button takes the popup off through the popup navigation, so that Popped is
+        /// raised for it.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            PopupNavigation.Instance.PopAsync();
+            return true;
+        }
     }
 }

@@ -51,8 +51,20 @@ namespace Rg.Plugins.Popup.Services
             if (animate && page.Animation != null)
                 await page.Animation.Disappearing(page);
             _popups.Remove(popup);
-            if (popup.Navigation.ModalStack.LastOrDefault() == page)
-                await popup.Navigation.PopModalAsync(false);
+            // The modal pages belong to the application: once MainPage has been replaced, the
+            // popup is reached through the new main page.
+            var navigation = Application.Current?.MainPage?.Navigation ?? popup.Navigation;
+            if (navigation.ModalStack.Contains(page))
+            {
+                // Modal pages come off the top only: those shown since this popup come off
+                // and go back on.
+                var above = new List<Page>();
+                while (navigation.ModalStack.LastOrDefault() != page)
+                    above.Insert(0, await navigation.PopModalAsync(false));
+                await navigation.PopModalAsync(false);
+                foreach (var shown in above)
+                    await navigation.PushModalAsync(shown, false);
+            }
             Popped?.Invoke(this, new PopupNavigationEventArgs(page));
         }
     }

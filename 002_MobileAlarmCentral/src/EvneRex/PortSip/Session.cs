@@ -1,6 +1,18 @@
 namespace EvneRex.PortSip
 {
     /// <summary>
+    /// The stage of a call line. Values start at 1, so a default 0 matches no stage.
+    /// </summary>
+    public enum CALL_STATE_FLAG
+    {
+        INCOMING = 1,
+        TRYING = 2,
+        CONNECTED = 3,
+        FAILED = 4,
+        CLOSED = 5
+    }
+
+    /// <summary>
     /// One call line: the SIP session on it and its stage. A line is idle when no call is
     /// incoming, trying or connected on it; Reset frees it.
     /// </summary>

@@ -3,7 +3,6 @@ using Android.Media;
 using Com.Valterel;
 using MobileAlarmCentral;
 using MobileAlarmCentral.Droid;
-using MobileAlarmCentral.Events;
 using PortSIP;
 using Veltelio;
 using System;

@@ -2,6 +2,7 @@ using System.IO;
 using Android.App;
 using MobileAlarmCentral.Droid;
 using Xamarin.Forms;
+using Application = Android.App.Application;
 
 [assembly: Dependency(typeof(AssetStreamImplementation))]
 namespace MobileAlarmCentral.Droid

@@ -1,7 +1,6 @@
 using Android.Gms.Tasks;
 using Firebase.Messaging;
 using Java.Lang;
-using Veltelio.ApiHelper;
 using System;
 using Xamarin.Forms;
 

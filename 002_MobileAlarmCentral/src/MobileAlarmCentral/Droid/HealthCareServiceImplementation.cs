@@ -77,6 +77,18 @@ namespace MobileAlarmCentral.Droid
             NativeHealthcareClient.RequestBatteryOptimizationPermission();
         }
 
+        public void RequestLocationSettings()
+        {
+            var intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
+            intent.AddFlags(ActivityFlags.NewTask);
+            Android.App.Application.Context.StartActivity(intent);
+        }
+
+        public void StartServicePositionUpdate()
+        {
+            _ = PositionService.StartPositionUpdateAsync();
+        }
+
         public async Task<bool> IsUserLoggedIn()
         {
             // ConfigureAwait(false) means the caller may resume off the UI thread.

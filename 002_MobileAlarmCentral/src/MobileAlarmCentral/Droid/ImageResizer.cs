@@ -1,6 +1,8 @@
 using Android.Graphics;
 using System.IO;
+using MobileAlarmCentral.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ImageResizer))]
 namespace MobileAlarmCentral.Droid
 {
     public class ImageResizer : IImageResize

@@ -1,15 +1,17 @@
 using System;
 using AndroidX.AppCompat.App;
 using Android.Widget;
+using MobileAlarmCentral.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(IndeterminateProgressDialog))]
 // ReSharper disable once CheckNamespace
 namespace MobileAlarmCentral.Droid
 {
     // ReSharper disable once UnusedType.Global
     public class IndeterminateProgressDialog : IIndeterminateProgressDialog
     {
-        private AlertDialog.Builder _alertDialogBuilder;
-        private AlertDialog _alertDialog;
+        private AndroidX.AppCompat.App.AlertDialog.Builder _alertDialogBuilder;
+        private AndroidX.AppCompat.App.AlertDialog _alertDialog;
         private TextView _title;
         private bool _notCanceledByUser;
 
@@ -19,7 +21,7 @@ namespace MobileAlarmCentral.Droid
             // run first.
             var view = MainActivity._singleton.LayoutInflater.Inflate(Resource.Layout.IndeterminateProgressDialog, null);
             _title = view.FindViewById<TextView>(Resource.Id.TitleTextView);
-            _alertDialogBuilder = new AlertDialog.Builder(MainActivity._singleton);
+            _alertDialogBuilder = new AndroidX.AppCompat.App.AlertDialog.Builder(MainActivity._singleton);
             // Setting the dialog non-cancelable also blocks the back button, so only Cancel can
             // close it.
             _alertDialogBuilder.SetCancelable(indeterminate);

@@ -6,7 +6,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using MobileAlarmCentral.Droid.Resources.Strings;
 using System;
 using static Android.Resource;
 
@@ -18,14 +17,14 @@ namespace MobileAlarmCentral.Droid
     /// </summary>
     public class InputDialog : IInputDialog, IDisposable
     {
-        private AlertDialog.Builder _alertDialogBuilder;
-        private AlertDialog _alertDialog;
+        private AndroidX.AppCompat.App.AlertDialog.Builder _alertDialogBuilder;
+        private AndroidX.AppCompat.App.AlertDialog _alertDialog;
         private bool _notDismissedByUser;
 
         public EditText Input;
         public void Init()
         {
-            _alertDialogBuilder = new AlertDialog.Builder(MainActivity._singleton);
+            _alertDialogBuilder = new AndroidX.AppCompat.App.AlertDialog.Builder(MainActivity._singleton);
             // Set up the input
             Input = new EditText(MainActivity._singleton);
 

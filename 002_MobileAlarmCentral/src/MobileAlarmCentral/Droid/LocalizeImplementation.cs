@@ -2,7 +2,9 @@ using Java.Util;
 using System;
 using System.Globalization;
 using System.Threading;
+using MobileAlarmCentral.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(LocalizeImplementation))]
 namespace MobileAlarmCentral.Droid
 {
     public class LocalizeImplementation : ILocalize

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Android.Content;
+using MobileAlarmCentral;
 using MobileAlarmCentral.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Material;

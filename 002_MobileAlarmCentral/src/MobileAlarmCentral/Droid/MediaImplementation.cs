@@ -2,11 +2,11 @@ using Android.App;
 using Android.Content;
 using Android.Media;
 using Android.Util;
-using MobileAlarmCentral.Droid.Resources.Strings;
 using EvneRex;
 using System;
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(MobileAlarmCentral.Droid.MediaImplementation))]
 namespace MobileAlarmCentral.Droid
 {
     public class MediaImplementation : IMedia

@@ -16,7 +16,7 @@ using MobileAlarmCentral.Droid;
 using Xamarin.Forms;
 using AlertDialog = MobileAlarmCentral.Droid.AlertDialog;
 
-[assembly: Dependency(typeof(NativeHealthcareClient))]
+[assembly: Dependency(typeof(HealthCareServiceImplementation))]
 namespace MobileAlarmCentral.Droid
 {
     // Native non-shared and compile-time functions, like

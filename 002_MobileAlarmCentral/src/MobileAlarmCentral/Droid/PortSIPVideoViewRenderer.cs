@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Com.Valterel;
+using MobileAlarmCentral;
 using MobileAlarmCentral.Droid;
 using Veltelio;
 using EvneRex.PortSip;

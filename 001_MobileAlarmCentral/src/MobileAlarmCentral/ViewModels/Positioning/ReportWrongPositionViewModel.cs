@@ -1,6 +1,4 @@
-using MobileAlarmCentral.Common;
 using MobileAlarmCentral.ViewModels;
-using VeltelioMobile.Model;
 using Veltelio.UnityWebService.Client;
 using MobileAlarmCentral.Resx;
 using System;

@@ -43,6 +43,9 @@ namespace Veltelio.UnityWebService.Client
     {
         [System.Runtime.Serialization.EnumMember(Value = @"Available")]
         Available = 0,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"Unavailable")]
+        Unavailable = 1,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.15.10.0 (NJsonSchema v10.6.10.0 (Newtonsoft.Json v11.0.0.0))")]

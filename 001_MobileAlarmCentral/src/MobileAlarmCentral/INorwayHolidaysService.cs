@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace MobileAlarmCentral
+{
+    public interface INorwayHolidaysService
+    {
+        IList<DateTime> PublicHolidays(int year);
+
+        bool IsPublicHoliday(DateTime date);
+    }
+}
