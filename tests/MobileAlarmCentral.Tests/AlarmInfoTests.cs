@@ -47,14 +47,14 @@ namespace MobileAlarmCentral.Tests
             var screen = AppSteps.Do(app, "tap Map");
             Assert.Contains("\"See position\"", screen);
             Assert.Contains("Eva Hansen", screen);
-            Assert.StartsWith(AlarmDetailsPage, AppSteps.Do(app, "tap " + Number(screen, Regex.Escape("BoxView (tap)"))));
+            Assert.StartsWith(AlarmDetailsPage, AppSteps.Do(app, "tap " + AppSteps.Number(screen, Regex.Escape("BoxView (tap)"))));
             AppSteps.Do(app, "tap Map");
             screen = AppSteps.Do(app, "tap Outdoor GPS position");
             Assert.StartsWith("== MobileAlarmCentral.MapPage \"Map\"", screen);
             Assert.Contains("WebView \"(html)\"", screen);
 
             // The route button gives the alarm's position to the phone's map app.
-            var mark = AppSteps.Send(app, "tap " + Number(screen, "BadgeView"));
+            var mark = AppSteps.Send(app, "tap " + AppSteps.Number(screen, "BadgeView"));
             app.WaitFor("(the app opened");
             Assert.Contains("(the app opened geo:59.9127,10.7461?q=59.9127,10.7461(Rom 101))", app.Output.Substring(mark));
         }
@@ -76,7 +76,7 @@ namespace MobileAlarmCentral.Tests
             // The map asks for the alarm's position every 10 s.
             server.SendAsync(HttpMethod.Post, $"/stub/alarms/{eventId}/position", "{\"latitude\":59.95,\"longitude\":10.8}").Wait();
             System.Threading.Thread.Sleep(12000);
-            var mark = AppSteps.Send(app, "tap " + Number(screen, "BadgeView"));
+            var mark = AppSteps.Send(app, "tap " + AppSteps.Number(screen, "BadgeView"));
             app.WaitFor("(the app opened");
             Assert.Contains("(the app opened geo:59.95,10.8?q=59.95,10.8(Rom 202))", app.Output.Substring(mark));
         }
@@ -125,7 +125,7 @@ namespace MobileAlarmCentral.Tests
             AppSteps.SetUpAndLogIn(app, server, "anna", "anna-pw");
             var screen = OpenAlarm(app, "Rom 102");
 
-            AppSteps.Do(app, "tap " + Number(screen, Regex.Escape("Label \"Olav Berg\" (tap)")));
+            AppSteps.Do(app, "tap " + AppSteps.Number(screen, Regex.Escape("Label \"Olav Berg\" (tap)")));
             screen = AppSteps.Do(app, "wait +4790000102");
             Assert.StartsWith("== MobileAlarmCentral.ResidentDetailsPage \"Olav Berg\"", screen);
             Assert.Matches("Label \"EPJ ID\"\\s*\\n\\s*\\[\\d+\\] Label \"1002\"", screen);
@@ -183,7 +183,7 @@ namespace MobileAlarmCentral.Tests
             Assert.StartsWith("== MobileAlarmCentral.AlarmsHistoryPage", screen);
             Assert.Contains("\"Rom 102\"", screen);
 
-            AppSteps.Do(app, "tap " + Number(screen, "AlarmView \\(tap\\): \"[^\"]*\" \\| \"Rom 101\""));
+            AppSteps.Do(app, "tap " + AppSteps.Number(screen, "AlarmView \\(tap\\): \"[^\"]*\" \\| \"Rom 101\""));
             screen = AppSteps.Do(app, "wait by Bjørn Lie");
             Assert.StartsWith("== MobileAlarmCentral.AlarmHistoryDetailsPage", screen);
             Assert.Matches("Label \"Accepted by\"\\s*\\n\\s*\\[\\d+\\] Label \"Bjørn Lie\"", screen);
@@ -191,7 +191,7 @@ namespace MobileAlarmCentral.Tests
             Assert.Contains("Button \"Write journal\"", screen);
 
             // The past alarm at the top of its own page opens nothing more.
-            Assert.Contains("(no change)", Tap(app, Number(screen, "AlarmView")));
+            Assert.Contains("(no change)", Tap(app, AppSteps.Number(screen, "AlarmView")));
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace MobileAlarmCentral.Tests
         private static string OpenAlarm(AppProcess app, string zone)
         {
             var screen = AppSteps.Do(app, $"wait {zone} 20");
-            AppSteps.Do(app, "tap " + Number(screen, "AlarmView \\(tap\\): [^\\n]*\"" + zone + "\""));
+            AppSteps.Do(app, "tap " + AppSteps.Number(screen, "AlarmView \\(tap\\): [^\\n]*\"" + zone + "\""));
             return AppSteps.Do(app, "wait Deactivate");
         }
 
@@ -212,16 +212,6 @@ namespace MobileAlarmCentral.Tests
             var mark = AppSteps.Send(app, "tap " + line);
             AppSteps.WaitForScreen(app, mark, "==", "(no change)");
             return app.Output.Substring(mark);
-        }
-
-        /// <summary>
-        /// The number of the first line of the screen that matches the pattern.
-        /// </summary>
-        private static string Number(string screen, string pattern)
-        {
-            var line = Regex.Match(screen, @"\[(\d+)\] " + pattern);
-            Assert.True(line.Success, $"No line like {pattern} in:\n{screen}");
-            return line.Groups[1].Value;
         }
     }
 }

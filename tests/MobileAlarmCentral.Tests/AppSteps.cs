@@ -123,6 +123,17 @@ namespace MobileAlarmCentral.Tests
         }
 
         /// <summary>
+        /// The number of the screen's line that the pattern finds: the first number it captures, or, when it captures
+        /// none, the number in front of it.
+        /// </summary>
+        public static string Number(string screen, string pattern)
+        {
+            var match = Regex.Match(screen, pattern.Contains(@"(\d+)") ? pattern : @"\[(\d+)\] " + pattern);
+            Xunit.Assert.True(match.Success, $"No line matches {pattern}:\n{screen}");
+            return match.Groups[1].Value;
+        }
+
+        /// <summary>
         /// Sends a command; returns the mark in the output from which its outcome is printed.
         /// </summary>
         public static int Send(AppProcess app, string command)

@@ -49,7 +49,7 @@ namespace MobileAlarmCentral.Tests
             AssertInOrder(screen, "\"Olav Berg\" | \"Rom 102\"", "\"Eva Hansen\" | \"Rom 101\"", "\"Kari Lund\" | \"Rom 201\"", "\"Rom 202\"");
             Assert.DoesNotContain("Ingrid Dahl", screen);
 
-            AppSteps.Do(app, "tap " + Number(screen, @"\[(\d+)\] toolbar"));
+            AppSteps.Do(app, "tap " + AppSteps.Number(screen, @"\[(\d+)\] toolbar"));
             screen = Do(app, "answer Name");
             AssertInOrder(screen, "\"Eva Hansen\"", "\"Olav Berg\"");
         }
@@ -83,7 +83,7 @@ namespace MobileAlarmCentral.Tests
             OpenEva(app);
 
             var screen = Do(app, "tap Compose message");
-            AppSteps.Do(app, $"type {Number(screen, @"\[(\d+)\] Editor")} Eva skal til frisør i morgen.");
+            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Editor")} Eva skal til frisør i morgen.");
             AppSteps.Do(app, "tap Save message");
             screen = Wait(app, "item: \"Eva skal til frisør i morgen.\"");
             Assert.StartsWith("== MobileAlarmCentral.ServiceRecipientDetailPage", screen);
@@ -134,9 +134,9 @@ namespace MobileAlarmCentral.Tests
             LogInWithDepartment(app, server, "dorvo", "dorvo-pw");
             var screen = OpenChecklist(app, "Ernæring", "Måltider");
 
-            AppSteps.Do(app, "toggle " + Number(screen, @"item: ""Frokost""\s*\[(\d+)\] CheckBox"));
+            AppSteps.Do(app, "toggle " + AppSteps.Number(screen, @"item: ""Frokost""\s*\[(\d+)\] CheckBox"));
             WaitForServer(() => CheckPointStatus(server, 101, 1001) == "Done");
-            AppSteps.Do(app, "toggle " + Number(screen, @"item: ""Lunsj""\s*\[\d+\] CheckBox[^\n]*\s*\[(\d+)\] CheckBox"));
+            AppSteps.Do(app, "toggle " + AppSteps.Number(screen, @"item: ""Lunsj""\s*\[\d+\] CheckBox[^\n]*\s*\[(\d+)\] CheckBox"));
             WaitForServer(() => CheckPointStatus(server, 101, 1002) == "NotApplicable");
             Assert.Equal("Pending", CheckPointStatus(server, 101, 1003));
 
@@ -158,8 +158,8 @@ namespace MobileAlarmCentral.Tests
             var screen = Wait(app, "Add points");
             AssertInOrder(screen, "Possible score values", "\"0-3\"", "\"4-7\"", "\"8-10\"");
             Assert.Contains("Button \"Save\" (disabled)", screen);
-            AppSteps.Do(app, $"type {Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""Add points""")} 6");
-            AppSteps.Do(app, $"type {Number(screen, @"\[(\d+)\] Editor")} Spiser godt.");
+            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""Add points""")} 6");
+            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Editor")} Spiser godt.");
             AppSteps.Do(app, "tap Save");
 
             // Back on the assessment, the checklist page is gone from the way back.
@@ -239,7 +239,7 @@ namespace MobileAlarmCentral.Tests
             AppSteps.Do(app, "wait Måltider");
             AppSteps.Do(app, "tap Måltider");
             screen = Wait(app, "Middag");
-            app.Send("toggle " + Number(screen, @"item: ""Frokost""\s*\[(\d+)\] CheckBox"));
+            app.Send("toggle " + AppSteps.Number(screen, @"item: ""Frokost""\s*\[(\d+)\] CheckBox"));
             app.WaitFor("is disabled", 10);
             Assert.Equal("Pending", CheckPointStatus(server, 101, 1001));
         }
@@ -252,8 +252,8 @@ namespace MobileAlarmCentral.Tests
         {
             AppSteps.WaitForScreen(app, 0, AppSteps.BasicSetupPage);
             AppSteps.Do(app, "type Server " + server.Host);
-            var screen = Do(app, "toggle " + Number(AppSteps.LastPrint(app.Output), @"\[(\d+)\] Switch off\s*\[\d+\] Label ""DORVOVO login"""));
-            AppSteps.Do(app, $"type {Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""DORVOVO Server""")} {server.Host}");
+            var screen = Do(app, "toggle " + AppSteps.Number(AppSteps.LastPrint(app.Output), @"\[(\d+)\] Switch off\s*\[\d+\] Label ""DORVOVO login"""));
+            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""DORVOVO Server""")} {server.Host}");
             var mark = AppSteps.Send(app, "tap Save");
             AppSteps.WaitForScreen(app, mark, AppSteps.LoginPage);
 
@@ -271,8 +271,8 @@ namespace MobileAlarmCentral.Tests
         private static int LogInToDorvovo(AppProcess app, string user, string password)
         {
             var screen = AppSteps.WaitForScreen(app, 0, DorvovoLoginPage);
-            AppSteps.Do(app, $"type {Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""User name""")} {user}");
-            AppSteps.Do(app, $"type {Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""Password""")} {password}");
+            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""User name""")} {user}");
+            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""Password""")} {password}");
             return AppSteps.Send(app, "tap Log in");
         }
 
@@ -388,16 +388,6 @@ namespace MobileAlarmCentral.Tests
                 Assert.True(DateTime.UtcNow < deadline, "The server did not get the change.");
                 System.Threading.Thread.Sleep(200);
             }
-        }
-
-        /// <summary>
-        /// The line number that the pattern's group finds on the screen.
-        /// </summary>
-        private static string Number(string screen, string pattern)
-        {
-            var match = Regex.Match(screen, pattern);
-            Assert.True(match.Success, $"No line matches {pattern}:\n{screen}");
-            return match.Groups[1].Value;
         }
 
         private static void AssertInOrder(string screen, params string[] texts)

@@ -99,7 +99,7 @@ namespace MobileAlarmCentral.Tests
             using (var app = new AppProcess())
             {
                 SetUp(app, server);
-                WaitForPage(app, Send(app, "wait Location code"), AppSteps.LoginPage);
+                Assert.StartsWith(AppSteps.LoginPage, Do(app, "wait Location code"));
                 Do(app, "type Email anna");
                 Do(app, "type Password anna-pw");
                 // Without the code the login is not tried.
@@ -121,7 +121,7 @@ namespace MobileAlarmCentral.Tests
             using var server = new StubServer();
             using var app = new AppProcess();
             SetUp(app, server);
-            WaitForPage(app, Send(app, "wait Log in with Stub ID"), AppSteps.LoginPage);
+            Assert.StartsWith(AppSteps.LoginPage, Do(app, "wait Log in with Stub ID"));
             // The stand-in's provider signs in as anna.
             WaitForPage(app, Send(app, "tap Log in with Stub ID"), RolesPopup);
             Do(app, "tap Nattevakt");
@@ -377,16 +377,6 @@ namespace MobileAlarmCentral.Tests
         }
 
         // ------------------------------------------------------------------ helpers
-
-        /// <summary>
-        /// The number of the first line of the print that matches the pattern.
-        /// </summary>
-        private static string Number(string screen, string pattern)
-        {
-            var match = Regex.Match(screen, @"\[(\d+)\] " + pattern);
-            Assert.True(match.Success, $"No line matches {pattern}:\n{screen}");
-            return match.Groups[1].Value;
-        }
 
         /// <summary>
         /// Shows the page again until it matches the pattern (up to 30 s); returns that print.

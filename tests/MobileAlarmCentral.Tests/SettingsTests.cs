@@ -54,7 +54,7 @@ namespace MobileAlarmCentral.Tests
             Assert.StartsWith("== MobileAlarmCentral.DiscreetModePage", screen);
 
             AppSteps.Do(app, "toggle Vibrating");
-            AppSteps.Do(app, $"type {Number(AppSteps.LastScreen(app.Output), "Picker")} 40 minutes");
+            AppSteps.Do(app, $"type {AppSteps.Number(AppSteps.LastScreen(app.Output), "Picker")} 40 minutes");
             var start = DateTime.Now;
             screen = AppSteps.Do(app, "tap Discreet mode");
             Assert.Contains(DiscreetModeEnds, screen);
@@ -105,7 +105,7 @@ namespace MobileAlarmCentral.Tests
             AppSteps.SetUpAndLogIn(app, server, "anna", "anna-pw");
             OpenMenu(app);
             AppSteps.Do(app, "tap Set unavailability");
-            AppSteps.Do(app, $"type {Number(AppSteps.LastScreen(app.Output), "Picker")} 30 minutes");
+            AppSteps.Do(app, $"type {AppSteps.Number(AppSteps.LastScreen(app.Output), "Picker")} 30 minutes");
             var start = DateTime.UtcNow;
             app.Send("tap Set unavailability");
             app.WaitFor(Unavailable);
@@ -221,16 +221,6 @@ namespace MobileAlarmCentral.Tests
             var screen = AppSteps.Do(app, "tap Show diagnostic");
             var match = Regex.Match(screen, @"\[\d+\] Slider (\d+) ");
             Assert.True(match.Success, screen);
-            return match.Groups[1].Value;
-        }
-
-        /// <summary>
-        /// The number of the first line of the kind (Picker, Switch ...) on the screen.
-        /// </summary>
-        private static string Number(string screen, string kind)
-        {
-            var match = Regex.Match(screen, $@"\[(\d+)\] {kind}\b");
-            Assert.True(match.Success, $"No {kind}:\n{screen}");
             return match.Groups[1].Value;
         }
 
