@@ -52,54 +52,52 @@ namespace MobileAlarmCentral
 
         public ICommand SheduleCommand => new Command(async () =>
         {
-            if (IsLoading)
+            var awayUntilUtc = DateTime.UtcNow.AddMinutes((DiscreetValueMinutesSelectedIndex + 1) * 10);
+            if (!await SetAvailabilityAsync(Availability.Unavailable, awayUntilUtc))
                 return;
 
-            IsLoading = true;
-            try
-            {
-                var awayUntilUtc = DateTime.UtcNow.AddMinutes((DiscreetValueMinutesSelectedIndex + 1) * 10);
-                using (var webClient = AppClient.GetWebClient())
-                {
-                    await webClient.AppUsersClient.SetUserAvailabilityAsync(Availability.Unavailable, awayUntilUtc, CancellationTokenSource.Token);
-                }
-
-                UnavailableUpTo = awayUntilUtc.ToLocalTime().ToString(Utils.TimeFormat);
-                IsCurrentlyUnavailable = true;
-            }
-            catch (Exception ex)
-            {
-                BackLog.AddBackLogDebug(ex.ToString());
-                DisplayMessage(AppResources.Fail);
-            }
-
-            IsLoading = false;
+            UnavailableUpTo = awayUntilUtc.ToLocalTime().ToString(Utils.TimeFormat);
+            IsCurrentlyUnavailable = true;
         });
 
         public ICommand CancelCommand => new Command(async () =>
         {
-            if (IsLoading)
+            if (!await SetAvailabilityAsync(Availability.Available, null))
                 return;
+
+            IsCurrentlyUnavailable = false;
+            UIUtils.GetLongToast(AppResources.UnavailabilityCanceled);
+        });
+
+        /// <summary>
+        /// Sends the availability to the server; false when a request already runs or this one
+        /// failed, which the user is told.
+        /// </summary>
+        private async Task<bool> SetAvailabilityAsync(Availability availability, DateTime? awayUntilUtc)
+        {
+            if (IsLoading)
+                return false;
 
             IsLoading = true;
             try
             {
                 using (var webClient = AppClient.GetWebClient())
                 {
-                    await webClient.AppUsersClient.SetUserAvailabilityAsync(Availability.Available, null, CancellationTokenSource.Token);
+                    await webClient.AppUsersClient.SetUserAvailabilityAsync(availability, awayUntilUtc, CancellationTokenSource.Token);
                 }
-
-                IsCurrentlyUnavailable = false;
-                UIUtils.GetLongToast(AppResources.UnavailabilityCanceled);
+                return true;
             }
             catch (Exception ex)
             {
                 BackLog.AddBackLogDebug(ex.ToString());
                 DisplayMessage(AppResources.Fail);
+                return false;
             }
-
-            IsLoading = false;
-        });
+            finally
+            {
+                IsLoading = false;
+            }
+        }
 
         /// <summary>
         /// Shows the unavailability the server holds, with its end time when it has one.
