@@ -132,6 +132,7 @@ public static class Api
                 session.DeviceModel = Str(body, "DeviceModel");
                 session.DeviceOs = Str(body, "DeviceOsVersion") ?? Str(body, "DeviceOS");
             }
+            store.SaveSessions();
             return Results.Json(new { TokenId = session.TokenId, TokenSecret = session.Secret });
         });
 
@@ -141,6 +142,7 @@ public static class Api
             if (target == null) return NotFound();
             if (target.UserId != session.UserId) return Forbidden();
             store.Sessions.Remove(target);
+            store.SaveSessions();
             return Ok();
         }));
 
@@ -185,6 +187,7 @@ public static class Api
             return AppOrAuth(request, store, session =>
             {
                 if (session != null) store.Sessions.Remove(session);
+                store.SaveSessions();
                 var state = Guid.NewGuid().ToString("N");
                 var redirect = Str(body, "RedirectUri") ?? "";
                 var url = $"https://{request.Host}/stub/oidc/logout?state={state}&redirect_uri={Uri.EscapeDataString(redirect)}";
@@ -1058,6 +1061,7 @@ public static class Api
                 if (client == null) return NotFound();
                 client.DeviceName = Str(body, "Name") ?? client.DeviceName;
                 client.PhoneNumber = Str(body, "PhoneNumber") ?? client.PhoneNumber;
+                store.SaveSessions();
                 return Ok();
             });
         }
@@ -1095,6 +1099,7 @@ public static class Api
                 if (groups.Any(g => member == null || !member.Groups.Contains(g))) return Forbidden();
                 client.SiteId = siteId ?? client.SiteId;
                 client.SelectedGroups = groups;
+                store.SaveSessions();
                 return Ok();
             });
         });
@@ -1112,6 +1117,7 @@ public static class Api
                     var handle = Str(item, "Handle") ?? Str(item, "path");
                     if (!string.IsNullOrEmpty(handle) && !client.PushHandles.Contains(handle)) client.PushHandles.Add(handle);
                 }
+                store.SaveSessions();
                 return Ok();
             });
         });
@@ -1138,6 +1144,7 @@ public static class Api
             if (!store.Data.Server.SipEnabled) return Results.BadRequest();
             client.SipDeviceId ??= "sip" + client.ClientId.ToString("N").Substring(0, 10);
             client.SipDevicePassword ??= Store.NewSecret();
+            store.SaveSessions();
             return new
             {
                 DeviceName = client.DeviceName ?? client.SipDeviceId,
@@ -1156,6 +1163,7 @@ public static class Api
             if (client == null) return NotFound();
             client.SipDeviceId = null;
             client.SipDevicePassword = null;
+            store.SaveSessions();
             return Ok();
         }));
 
@@ -1168,7 +1176,7 @@ public static class Api
                 {
                     var client = ClientOf(session, clientId);
                     if (client == null) return NotFound();
-                    if (kind == "status") client.LastStatus = body?.DeepClone();
+                    if (kind == "status") { client.LastStatus = body?.DeepClone(); store.SaveSessions(); }
                     client.Log.Add(new LogItem { TimestampUtc = DateTime.UtcNow, Kind = kind, Text = body?.ToJsonString() });
                     return Ok();
                 });

@@ -10,7 +10,8 @@ using StubServer;
 //   Data        the JSON data file (default: data.json beside the program)
 //   HttpsPort   port of the HTTPS API (default 5443)
 //   TrafficPort port of the traffic server (default 3428; the app tries 3428-3432)
-//   Cert        PEM file the certificate is written to (default: <temp>/mac-stub-server/cert.pem; the key goes to cert.key.pem beside it)
+//   Cert        PEM file the certificate is written to (default: <temp>/mac-stub-server/cert.pem; the key goes to cert.key.pem beside it,
+//               the sessions (tokens) to sessions.json)
 //   Host        host name written into the traffic server list (default localhost)
 //   SipEnabled  true or false: whether the server gives phones SIP (default: Server.SipEnabled of the data file)
 var builder = WebApplication.CreateBuilder(args);
@@ -26,6 +27,7 @@ var host = config["Host"] ?? "localhost";
 
 var certificate = Certificates.LoadOrCreate(certPath);
 var store = Store.Load(dataPath, host, trafficPort, httpsPort);
+store.LoadSessions(Path.Combine(Path.GetDirectoryName(certPath), "sessions.json"));
 if (config["SipEnabled"] is { } sipEnabled)
     store.Data.Server.SipEnabled = bool.Parse(sipEnabled);
 var traffic = new TrafficServer(store, certificate, trafficPort);

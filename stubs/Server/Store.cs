@@ -275,6 +275,8 @@ public class Session
     public string SipDeviceId { get; set; }
     public string SipDevicePassword { get; set; }
     public JsonNode LastStatus { get; set; }
+    /// <summary>What the client sent; not kept across a restart.</summary>
+    [JsonIgnore]
     public List<LogItem> Log { get; set; } = new();
 }
 
@@ -332,6 +334,23 @@ public class Store
     public Site FindSite(Guid id) => Data.Sites.FirstOrDefault(s => s.SiteId == id);
     public Device FindDevice(Guid id) => Data.Devices.FirstOrDefault(d => d.DeviceId == id);
     public Alarm FindEvent(Guid id) => Data.Events.FirstOrDefault(e => e.EventId == id);
+
+    /// <summary>The file that keeps the sessions across a restart, as a real server's database does.</summary>
+    public string SessionsPath { get; private set; }
+
+    public void LoadSessions(string path)
+    {
+        SessionsPath = path;
+        if (File.Exists(path))
+            Sessions.AddRange(JsonSerializer.Deserialize<List<Session>>(File.ReadAllText(path), Json));
+    }
+
+    /// <summary>Writes the sessions to their file: called when one is created, changed or deleted.</summary>
+    public void SaveSessions()
+    {
+        lock (Sync)
+            File.WriteAllText(SessionsPath, JsonSerializer.Serialize(Sessions, Json));
+    }
 
     public Session FindSession(Guid tokenId, string secret)
     {

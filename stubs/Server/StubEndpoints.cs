@@ -165,6 +165,7 @@ public static class StubEndpoints
             while (Convert.ToBase64String(Encoding.UTF8.GetBytes(session.TokenId + ":" + session.Secret)).IndexOfAny(new[] { '+', '/' }) >= 0)
                 session.Secret = Store.NewSecret();
         }
+        store.SaveSessions();
         var token = Convert.ToBase64String(Encoding.UTF8.GetBytes(session.TokenId + ":" + session.Secret));
         var separator = pending.RedirectUri.Contains('?') ? "&" : "?";
         return Results.Redirect($"{pending.RedirectUri}{separator}access_token={Uri.EscapeDataString(token)}&state={Uri.EscapeDataString(pending.State)}");

@@ -57,6 +57,8 @@ namespace MobileAlarmCentral.Tests
                 SetUpAndLogIn(first, server, "anna", "anna-pw");
                 phone = first.DataFolder;
             }
+            // The server keeps its sessions across a restart, as a real server does.
+            server.Restart();
 
             using var app = new AppProcess(phone);
             var screen = WaitForPage(app, 0, AppSteps.AlarmsPage, AppSteps.LoginPage);

@@ -10,8 +10,8 @@ using System.Threading.Tasks;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Starts stubs/Server as its own process on free local ports with a fresh copy of its data, and stops it on Dispose.
-    /// Its certificate goes to the folder that test.runsettings names in SSL_CERT_DIR.
+    /// Starts stubs/Server as its own process on free local ports with a fresh copy of its data and no sessions, and stops
+    /// it on Dispose. Its certificate and sessions file go to the folder that test.runsettings names in SSL_CERT_DIR.
     /// </summary>
     public sealed class StubServer : IDisposable
     {
@@ -21,7 +21,8 @@ namespace MobileAlarmCentral.Tests
         /// </summary>
         public int TrafficPort { get; }
 
-        private readonly Process _process;
+        private readonly ProcessStartInfo _start;
+        private Process _process;
 
         public int HttpsPort { get; }
 
@@ -38,15 +39,31 @@ namespace MobileAlarmCentral.Tests
                 if (TrafficPort == 3432)
                     throw new InvalidOperationException("The traffic-server ports 3428 to 3432 are all taken.");
             }
-            var start = new ProcessStartInfo("dotnet")
+            Directory.CreateDirectory(CertFolder);
+            File.Delete(Path.Combine(CertFolder, "sessions.json"));
+            _start = new ProcessStartInfo("dotnet")
             {
                 ArgumentList = { Path.Combine(AppContext.BaseDirectory, "Server.dll"), "--HttpsPort", HttpsPort.ToString(), "--TrafficPort", TrafficPort.ToString(), "--Cert", Path.Combine(CertFolder, "cert.pem") },
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             };
             foreach (var option in options)
-                start.ArgumentList.Add(option);
-            _process = Process.Start(start);
+                _start.ArgumentList.Add(option);
+            Start();
+        }
+
+        /// <summary>
+        /// Stops the server and starts it again on the same ports: the data is fresh again, the sessions are kept.
+        /// </summary>
+        public void Restart()
+        {
+            Dispose();
+            Start();
+        }
+
+        private void Start()
+        {
+            _process = Process.Start(_start);
             var line = _process.StandardOutput.ReadLineAsync();
             if (!line.Wait(TimeSpan.FromSeconds(30)) || line.Result == null || !line.Result.StartsWith("listening"))
                 throw new InvalidOperationException("The server stand-in did not start: " + line.Result);
