@@ -49,10 +49,16 @@ namespace MobileAlarmCentral.Tests
             Assert.Contains("Label \"Olav Berg\" (tap)", screen);
             Assert.Contains("Label \"Alarmknapp Rom 102\"", screen);
             Assert.Contains("Button \"Accept\"", screen);
+            Assert.Matches("Label \"Accepted by\"\\s*\\n\\s*\\[\\d+\\] Label \"Not accepted\"", screen);
 
             var mark = AppSteps.Send(app, "tap Rule sets");
             screen = AppSteps.WaitForScreen(app, mark, "== Alert");
             Assert.Contains("PatientSignalAlarm in Rom 102", screen);
+            AppSteps.Do(app, "answer OK");
+
+            // The page's help opens the article on handling alarms.
+            screen = AppSteps.Do(app, "tap Help");
+            Assert.StartsWith("== MobileAlarmCentral.HelpWebViewPage \"Handling alarms\"", screen);
         }
 
         [Fact]

@@ -51,7 +51,11 @@ namespace MobileAlarmCentral.Tests
 
             AppSteps.Do(app, "tap " + AppSteps.Number(screen, @"\[(\d+)\] toolbar"));
             screen = Do(app, "answer Name");
-            AssertInOrder(screen, "\"Eva Hansen\"", "\"Olav Berg\"");
+            AssertInOrder(screen, "\"Eva Hansen\"", "\"Kari Lund\"", "\"Olav Berg\"", "\"Rom 202\"");
+            Assert.DoesNotContain("Ingrid Dahl", screen);
+            // Each item keeps its zone: Kari Lund is known only as a residence, opened as such.
+            var mark = AppSteps.Send(app, "tap Kari Lund");
+            AppSteps.WaitForScreen(app, mark, "== MobileAlarmCentral.ResidentsZoneDetailsPage");
         }
 
         [Fact]

@@ -29,6 +29,8 @@ namespace MobileAlarmCentral.Tests
 
                 var screen = EnableDiscreetModeMenuItem(app);
                 Assert.Matches(@"Label ""Discreet mode""\s*\n\s*\[\d+\] Switch on", screen);
+                // Reporting wrong positions, allowed at the first login, is turned off.
+                AppSteps.Do(app, "toggle " + AppSteps.Number(screen, @"Label ""Report wrong positions""\s*\n\s*\[(\d+)\] Switch on"));
                 Assert.Contains("Discreet mode", OpenMenu(app));
             }
 
@@ -39,6 +41,7 @@ namespace MobileAlarmCentral.Tests
                 Assert.Contains("Discreet mode", OpenMenu(app));
                 var screen = AppSteps.Do(app, "tap Settings");
                 Assert.Matches(@"Label ""Discreet mode""\s*\n\s*\[\d+\] Switch on", screen);
+                Assert.Matches(@"Label ""Report wrong positions""\s*\n\s*\[\d+\] Switch off", screen);
             }
         }
 

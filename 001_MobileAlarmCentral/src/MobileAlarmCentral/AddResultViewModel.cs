@@ -285,9 +285,10 @@ namespace MobileAlarmCentral
             }
             else if (scoreType.Equals(ScoreType.Text.ToString()))
             {
+                // The text is the result itself, shown as its score under Last result.
                 comment = Comment;
                 date = default(DateTime);
-                final = checklistResults.Copy(null, date, null, null, null, comment
+                final = checklistResults.Copy(null, date, null, comment, null, comment
                     , null, null);
                 SendSaveResults(final);
             }

@@ -61,8 +61,7 @@ namespace MobileAlarmCentral
 
             // From DORVOVO server
             var residentsFromDorvovo = await FetchDorvovoRecipients();
-            // Both fetched lists are kept on App so SortList can sort again without another server
-            // call.
+            // Both fetched lists are kept on App.
             App.ServiceRecipientZoneViewModels = residentsFromDorvovo;
 
             // From EPJ server    
@@ -184,34 +183,32 @@ namespace MobileAlarmCentral
             var answer = await Application.Current.MainPage.DisplayActionSheet(AppResources.ChooseSorting,
                 AppResources.Back, null, healthAndLifeSituation, name, room);
             var returItems = new List<ServiceRecipientZoneViewModel>();
-            // Sorts App.ServiceRecipientZoneViewModels, which holds all fetched recipients,
-            // including ones with no matching zone and without the unmatched zones.
-            if (App.ServiceRecipientZoneViewModels?.Any() == true)
+            // Sorts the merged list that the page shows; each item keeps its zone.
+            if (UnfilteredItems?.Any() == true)
             {
 
                 if (answer.Equals(healthAndLifeSituation))
                 {
-                    var initialRecipientArray = App.ServiceRecipientZoneViewModels.Select(m => m.Model).ToList();
-                    // Builds new wrappers from the models, so the zone each item held is lost
-                    // after this sort.
-                    SortByHealthAndLifeSituation(initialRecipientArray).ForEach(i =>returItems.Add(new ServiceRecipientZoneViewModel(i, false)));
-                       
+                    var initialRecipientArray = UnfilteredItems.Where(m => m.Model.lifeSituation != null).Select(m => m.Model).ToList();
+                    // Rows built from a zone alone have no life situation; they follow in their own order.
+                    SortByHealthAndLifeSituation(initialRecipientArray).ForEach(i => returItems.Add(UnfilteredItems.First(m => m.Model == i)));
+                    returItems.AddRange(UnfilteredItems.Except(returItems));
                 }
                 else if (answer.Equals(name))
                 {
-                    var initialRecipientArray = App.ServiceRecipientZoneViewModels;
+                    var initialRecipientArray = UnfilteredItems.ToList();
                     
                     SortByName(initialRecipientArray).ForEach(i => returItems.Add(i));
                 }
                 else if (answer.Equals(room))
                 {
-                    var initialRecipientArray = App.ServiceRecipientZoneViewModels;
+                    var initialRecipientArray = UnfilteredItems.ToList();
                     SortByRoom(initialRecipientArray).ForEach(i => returItems.Add(i));
                 }
                 else
                 {
-                    // Back or dismissing the sheet returns the stored list in its current order.
-                    return App.ServiceRecipientZoneViewModels.ToArray();
+                    // Back or dismissing the sheet returns the shown list in the order it was loaded.
+                    return UnfilteredItems.ToArray();
                 }
 
                 return returItems.ToArray();
