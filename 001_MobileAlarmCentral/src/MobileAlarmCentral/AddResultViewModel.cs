@@ -139,21 +139,21 @@ namespace MobileAlarmCentral
         {
             get
             {
-                // For scale results an empty Score falls through and returns false; a non-numeric
-                // Score makes int.Parse throw.
+                // For scale results an empty or non-numeric Score returns false.
                 if (ShowScaleComponents)
                 {
                     if (!String.IsNullOrEmpty(Score))
                     {
                         // Both queries reduce to the distinct bounds; with ranges 1–5 and 6–10 the
-                        // accepted span is 1 to 10, and with no ranges First throws.
+                        // accepted span is 1 to 10, and with no ranges nothing is accepted.
                         var maxLimit = from d in ScoreRanges select d into g group g by g.maximum into g select g.Max(i => i.maximum);
                         var minLimit = from d in ScoreRanges select d into g group g by g.minimum into g select g.Min(i => i.minimum);
                         // minLimit.First() and maxLimit.Last() take the first and last groups in
                         // list order, not the smallest or largest bound, so this depends on the
                         // ranges being stored in ascending order.
-                        if ((int.Parse(Score) >= Convert.ToInt32(minLimit.First()))
-                          && (int.Parse(Score) <= Convert.ToInt32(maxLimit.Last())))
+                        if (int.TryParse(Score, out int scoreValue) && minLimit.Any()
+                          && (scoreValue >= Convert.ToInt32(minLimit.First()))
+                          && (scoreValue <= Convert.ToInt32(maxLimit.Last())))
                         {
                             return true;
                         }
@@ -299,9 +299,12 @@ namespace MobileAlarmCentral
                 string time = string.Format("{0:dd/MM/yyyy}", pickedDate);
                 if(string.IsNullOrEmpty(time))
                     time = DateTime.Today.ToString();
-                // Keeps the first 10 characters, for example "25/12/2024 00:00:00" becomes
-                // "25/12/2024"; a shorter string throws.
-                time = time.Substring(0, 10).ToString();
+                // Keeps only the date part, in the culture's short form, for example
+                // "25/12/2024 00:00:00" becomes "25/12/2024".
+                if (DateTime.TryParse(time, out DateTime parsedDate))
+                    time = parsedDate.ToShortDateString();
+                else if (time.Length > 10)
+                    time = time.Substring(0, 10).ToString();
 
                 comment = Comment;
                 date = default(DateTime);
@@ -348,8 +351,8 @@ namespace MobileAlarmCentral
                 // In single selection the list is replaced with a fresh one, so at most one option
                 // is ever recorded.
                 MultiSelectSelectedOptions = new List<ResultOption>();
-                // Tapping an option that is already selected leaves the list empty, but the loop
-                // below still marks that option as selected.
+                // Tapping an option that is already selected leaves the list empty, and the loop
+                // below then marks no option as selected.
                 if (!resultOption._selected)
                 {
                     MultiSelectSelectedOptions.Add(resultOption);
@@ -358,7 +361,7 @@ namespace MobileAlarmCentral
                 {
                     if (option.name == resultOption.name)
                     {
-                        option._selected = true;
+                        option._selected = MultiSelectSelectedOptions.Count > 0;
                     }
                     else
                     {
