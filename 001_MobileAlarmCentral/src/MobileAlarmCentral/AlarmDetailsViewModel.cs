@@ -877,9 +877,13 @@ namespace MobileAlarmCentral
             TimeChangedOrHierarchy = AlarmDisplayUtils.GetHierarchy(zones);
             SubZoneDenominationName = DeviceNameOrZoneTitle;
 
-            // Appends to the current Username, so each repeated update adds the sub-zone suffix
-            // again, e.g. "Ann (Room 2)" becomes "Ann (Room 2) (Room 2)".
-            Username = Username +  (string.IsNullOrEmpty(SubZoneDenominationName) ? string.Empty : " (" + SubZoneDenominationName + ")");
+            // The suffix added by an earlier update is removed before the current one is
+            // appended, so the sub-zone suffix appears only once.
+            var baseUsername = Username;
+            if (!string.IsNullOrEmpty(usernameSuffix) && baseUsername != null && baseUsername.EndsWith(usernameSuffix, StringComparison.Ordinal))
+                baseUsername = baseUsername.Substring(0, baseUsername.Length - usernameSuffix.Length);
+            usernameSuffix = string.IsNullOrEmpty(SubZoneDenominationName) ? string.Empty : " (" + SubZoneDenominationName + ")";
+            Username = baseUsername + usernameSuffix;
 
             MainZoneTitle = alarmOrAlert.IsAlert ? zones.Zone.Title : string.Empty;
 
@@ -1218,6 +1222,7 @@ namespace MobileAlarmCentral
 
         private PositionItem _devicePosition;
         private ZoneAddress _zoneAddress;
+        private string usernameSuffix;
 
 
 
