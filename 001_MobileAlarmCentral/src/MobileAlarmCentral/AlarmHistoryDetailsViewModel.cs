@@ -107,7 +107,7 @@ namespace MobileAlarmCentral
 
             // With no residence users this joins nothing and gives an empty string, unlike
             // ResidentName above, which becomes null.
-            ImportantInformation = string.Join(", ",  historicEvent.LastEntry.ResidenceUsers?.Select(ri => ri.ImportantInformation));
+            ImportantInformation = string.Join(", ",  historicEvent.LastEntry.ResidenceUsers?.Select(ri => ri.ImportantInformation) ?? Enumerable.Empty<string>());
             ForwardedTo = (historicEvent.LastEntry.AssignedToUsers != null && historicEvent.LastEntry.AssignedToUsers.Any()) ? String.Join(", ", historicEvent.LastEntry.AssignedToUsers.Select(ri => ri.Name)) : null;
             ForwardedBy = historicEvent.LastEntry.AssignedByUser?.Name;
 
