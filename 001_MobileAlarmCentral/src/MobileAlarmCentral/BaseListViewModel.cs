@@ -102,7 +102,7 @@ namespace MobileAlarmCentral
                 // already showing.
                 IsLoading = !IsRefreshing;
 
-                T[] items = await GetItemsAsync().ConfigureAwait(false);
+                T[] items = await GetItemsAsync();
 
                 if (items != null)
                 {
@@ -113,8 +113,7 @@ namespace MobileAlarmCentral
                         else
                         {
                             // Existing items are overwritten in place and new ones are appended.
-                            // If fewer items come back, the extra old items stay: with 5 old and 3
-                            // new, the last two old items remain.
+                            // If fewer items come back, the extra old items are removed.
                             int j = 0;
                             int count = Items.Count;
                             foreach (T item in items)
@@ -125,17 +124,20 @@ namespace MobileAlarmCentral
                                     Items.Add(item);
                                 j++;
                             }
+                            while (Items.Count > items.Length)
+                                Items.RemoveAt(Items.Count - 1);
                         }
                     }
                     OnItemsChanged();
 
                 }
-                // IsError is cleared only on success. An exception skips this line and leaves
-                // IsError as it was.
+                // IsError is cleared only on success. An exception skips this line and sets
+                // IsError in the catch.
                 IsError = false;
             }
             catch (Exception)
             {
+                IsError = true;
             }
             finally
             {
@@ -146,7 +148,7 @@ namespace MobileAlarmCentral
 
         public override void Start()
         {
-            Task.Run(() => RefeshAsync());
+            Device.BeginInvokeOnMainThread(() => _ = RefeshAsync());
         }
 
         public override void Stop()
