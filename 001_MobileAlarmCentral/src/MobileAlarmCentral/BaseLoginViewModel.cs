@@ -114,6 +114,12 @@ namespace MobileAlarmCentral
                     this.RolesTcs.TrySetResult(new RoleViewModel(new UserSiteGroupOption(), Guid.Empty));
                 }
             }
+            else if (e.Page is ServerSitesPopupPage)
+            {
+                var serverSitesTcs = this.ServerSitesTcs;
+                if (serverSitesTcs != null && !serverSitesTcs.Task.IsCompleted)
+                    this.ServerSitesTcs.TrySetResult(null);
+            }
             else if (e.Page is TrackerDevicesPopupPage)
             {
                 var trackerDevicesTcs = this.TrackerDevicesTcs;
@@ -314,9 +320,8 @@ namespace MobileAlarmCentral
                 this.Role = await this.RolesTcs.Task;
             }
             // The site lookup here compares codes exactly, unlike the case-insensitive role
-            // filter; if no code matches, a null site id is sent. user is dereferenced before the
-            // null check below.
-            await client.UpdateSiteSelectionAsync(webClient, user.Sites
+            // filter; if no code matches, or no user was loaded, a null site id is sent.
+            await client.UpdateSiteSelectionAsync(webClient, user?.Sites
                 .FirstOrDefault<UserSite>((Func<UserSite, bool>)
                     (s => s.Code == this.Sitename))?.SiteId,
                 this.Role?.RoleId ?? Guid.Empty, cancellationToken);
