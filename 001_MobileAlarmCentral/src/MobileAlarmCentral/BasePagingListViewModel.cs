@@ -155,6 +155,8 @@ namespace MobileAlarmCentral
     {
       // Guards against reloading the same page: after a short last page the numbers stay equal and
       // further calls do nothing until they are reset.
+      if (pageNumber == 1)
+        this.PreviousPageNumber = 0;
       if (this.CurrentPageNumber == this.PreviousPageNumber)
         return;
       this.CurrentPageNumber = pageNumber ?? this.CurrentPageNumber;
