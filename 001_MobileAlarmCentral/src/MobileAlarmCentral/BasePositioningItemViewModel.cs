@@ -85,13 +85,13 @@ namespace MobileAlarmCentral
                 try
                 {
                     var updateIn = await UpdateIndoorPositionAsync().ConfigureAwait(false);
-                    if (updateIn.HasValue)
+                    while (updateIn.HasValue)
                     {
 
-                        // At most one follow-up fetch is made after the given delay; stopping
+                        // A follow-up fetch is made after each returned delay; stopping
                         // cancels the wait through the token.
                         await Task.Delay(updateIn.Value, CancellationTokenSource.Token).ConfigureAwait(false);
-                        await UpdateIndoorPositionAsync().ConfigureAwait(false);
+                        updateIn = await UpdateIndoorPositionAsync().ConfigureAwait(false);
 
                     }
                 }
