@@ -70,17 +70,17 @@ namespace MobileAlarmCentral
         {
             get
             {
-                // CheckPointStatus must not be null here, or Equals throws.
-                if (CheckPointStatus.Equals(CheckPointStatusEnum.Done.ToString()) && checkPointDone)
+                // CheckPointStatus may be null here; the static Equals handles that.
+                if (string.Equals(CheckPointStatus, CheckPointStatusEnum.Done.ToString()) && checkPointDone)
                     checkIrrelevant = false;
-                if (CheckPointStatus.Equals(CheckPointStatusEnum.Done.ToString()) || checkPointDone)
+                if (string.Equals(CheckPointStatus, CheckPointStatusEnum.Done.ToString()) || checkPointDone)
                     return true;
                 else
                     return false;
             }
             set
             {
-                if (checkPointDone == value)
+                if (CheckPointDone == value)
                     return;
                 checkPointDone = value;
                 OnPropertyChanged(nameof(CheckPointDone));
@@ -107,16 +107,16 @@ namespace MobileAlarmCentral
         {
             get
             {
-                if (CheckPointStatus.Equals(CheckPointStatusEnum.NotApplicable.ToString()) && checkIrrelevant)
+                if (string.Equals(CheckPointStatus, CheckPointStatusEnum.NotApplicable.ToString()) && checkIrrelevant)
                     checkPointDone = false;
-                if (CheckPointStatus.Equals(CheckPointStatusEnum.NotApplicable.ToString()) || checkIrrelevant)
+                if (string.Equals(CheckPointStatus, CheckPointStatusEnum.NotApplicable.ToString()) || checkIrrelevant)
                     return true;
                 else
                     return false;
             }
             set
             {
-                if (checkIrrelevant == value)
+                if (CheckIrrelevant == value)
                     return;
                 checkIrrelevant = value;
                 OnPropertyChanged(nameof(CheckIrrelevant));
