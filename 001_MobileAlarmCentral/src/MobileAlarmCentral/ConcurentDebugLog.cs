@@ -15,9 +15,9 @@ namespace MobileAlarmCentral
         public bool IsReadOnly => false;
 
         /// <summary>
-        /// Items are kept only in this inner queue. The inherited queue stays empty, so members
-        /// reached through the base type (Enqueue, the Count property, enumeration) see none of
-        /// them.
+        /// Items are kept in this inner queue and mirrored in the inherited queue, which
+        /// enumeration reads. Items queued through the base type (Enqueue) reach only the
+        /// inherited queue.
         /// </summary>
         private readonly ConcurrentQueue<string> _listImplementation = new ConcurrentQueue<string>();
 
@@ -45,6 +45,7 @@ namespace MobileAlarmCentral
             // Hides the base Add, so it only takes effect when called through a ConcurentDebugLog
             // reference.
             _listImplementation.Enqueue(item);
+            base.Enqueue(item);
             OnChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item));
         }
 
@@ -75,6 +76,11 @@ namespace MobileAlarmCentral
         {
             // Raises Reset, not per-item removes, so bound lists reload completely.
             _listImplementation.Clear();
+            string removed;
+            while (base.TryDequeue(out removed))
+            {
+            }
+
             OnChanged(new NotifyCollectionChangedEventArgs(
                 NotifyCollectionChangedAction.Reset));
         }
