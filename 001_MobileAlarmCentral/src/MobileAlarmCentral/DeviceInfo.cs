@@ -18,6 +18,6 @@ namespace Veltelio.Util
         /// <summary>
         /// Unique device ID.
         /// </summary>
-        public static string Id => _id ?? (_id = NetworkInterface.GetAllNetworkInterfaces().Where(i => i.OperationalStatus == OperationalStatus.Up).OrderByDescending(i => i.Speed).Select(i => i.GetPhysicalAddress().ToString()).Where(m => !String.IsNullOrWhiteSpace(m)).First());
+        public static string Id => _id ?? (_id = NetworkInterface.GetAllNetworkInterfaces().Where(i => i.OperationalStatus == OperationalStatus.Up).OrderByDescending(i => i.Speed).Select(i => i.GetPhysicalAddress().ToString()).Where(m => !String.IsNullOrWhiteSpace(m)).FirstOrDefault() ?? Environment.MachineName);
     }
 }
