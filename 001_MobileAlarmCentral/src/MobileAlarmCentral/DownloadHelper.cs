@@ -46,7 +46,7 @@ namespace MobileAlarmCentral
 
                     // Read once before the loop, from the headers that OpenReadTaskAsync has
                     // already received.
-                    totalBytes = int.Parse(client.ResponseHeaders[HttpResponseHeader.ContentLength]);
+                    int.TryParse(client.ResponseHeaders[HttpResponseHeader.ContentLength], out totalBytes);
 
                     try
                     {
