@@ -118,9 +118,9 @@ namespace MobileAlarmCentral
             Location = indoorPosition.ZoneInfo?.FirstOrDefault();
             LocationZoneTypeName = Location?.Title;
 
-            // Names are reversed and the first two kept, e.g. zones [Room, Section, Storey,
-            // Building] give "Building> Storey".
-            var hierarchyBreadcrumbsList = indoorPosition.ZoneInfo?.Select(zi => zi?.Name)?.Reverse()?.Take(2);
+            // Names are reversed and the first two skipped, e.g. zones [Room, Section, Storey,
+            // Building] give "Section> Room".
+            var hierarchyBreadcrumbsList = indoorPosition.ZoneInfo?.Select(zi => zi?.Name)?.Reverse()?.Skip(2);
             // The breadcrumbs are left null when there are no zones.
             if (hierarchyBreadcrumbsList != null && hierarchyBreadcrumbsList.Any())
                 HierarchyBreadcrumbs = string.Join("> ", hierarchyBreadcrumbsList);
