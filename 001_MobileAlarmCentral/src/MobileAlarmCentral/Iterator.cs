@@ -32,6 +32,7 @@ namespace MobileAlarmCentral
 		/// </summary>
 		private async Task InvokeAndWaitAsync()
 		{
+			CancellationToken token = _cancellationTokenSource?.Token ?? new CancellationToken(true);
 			while (true)
 			{
 				if (!_after)
@@ -39,7 +40,7 @@ namespace MobileAlarmCentral
 					try
 					{
 						if (_cancellationTokenSource == null) break;
-						await Task.Delay(Interval, _cancellationTokenSource.Token).ConfigureAwait(false);
+						await Task.Delay(Interval, token).ConfigureAwait(false);
 					}
 					catch
 					{
@@ -59,7 +60,7 @@ namespace MobileAlarmCentral
 					try
 					{
 						if (_cancellationTokenSource == null) break;
-						await Task.Delay(Interval, _cancellationTokenSource.Token).ConfigureAwait(false);
+						await Task.Delay(Interval, token).ConfigureAwait(false);
 					}
 					catch
 					{
