@@ -73,7 +73,8 @@ namespace MobileAlarmCentral
 
 			try
 			{
-				if (System.IO.File.Exists(origLogFilePath))
+				var hasDeviceLog = System.IO.File.Exists(origLogFilePath);
+				if (hasDeviceLog)
 				{
 					// File.Delete does nothing when the file is missing, and deleting first lets
 					// File.Copy succeed when an older copy exists.
@@ -87,7 +88,12 @@ namespace MobileAlarmCentral
 				// adding to an old one.
 				System.IO.File.AppendAllText(copyLogListFilePath, copyLog);
 
-				var shareFilesRequest = new ShareMultipleFilesRequest {Title = AppResources.Send, Files = new List<ShareFile>{ new ShareFile(copyLogListFilePath), new ShareFile(copyLogFilePath) }};
+				var shareFiles = new List<ShareFile>{ new ShareFile(copyLogListFilePath) };
+				if (hasDeviceLog)
+				{
+					shareFiles.Add(new ShareFile(copyLogFilePath));
+				}
+				var shareFilesRequest = new ShareMultipleFilesRequest {Title = AppResources.Send, Files = shareFiles};
 				await Share.RequestAsync(shareFilesRequest);
 			}
 			catch (Exception)
