@@ -144,6 +144,7 @@ namespace MobileAlarmCentral
                 dorvovoUserName = value;
                 // CanLogin depends on the username, so it is raised with it.
                 OnPropertyChanged(nameof(CanLogin));
+                LoginCommand?.ChangeCanExecute();
                 OnPropertyChanged(nameof(DorvovoUserName));
             }
         }
@@ -160,6 +161,7 @@ namespace MobileAlarmCentral
 
                 password = value;
                 OnPropertyChanged(nameof(CanLogin));
+                LoginCommand?.ChangeCanExecute();
                 OnPropertyChanged(nameof(Password));
             }
         }
