@@ -161,9 +161,16 @@ namespace MobileAlarmCentral
             {
                 IsLoading = true;
 
-                // Telemetry is awaited before navigation, so a failure there throws out of the
-                // command and skips the navigation to login.
-                await Task.Run(async () => await App.Client.CreatePageViewTelemetryAsync(GetType().ToString(), App.TelemetryUri, "User has clicked Logoff", TraceSeverity.Info));
+                // Telemetry is awaited before navigation; a failure there is only logged, so the
+                // navigation to login still happens.
+                try
+                {
+                    await Task.Run(async () => await App.Client.CreatePageViewTelemetryAsync(GetType().ToString(), App.TelemetryUri, "User has clicked Logoff", TraceSeverity.Info));
+                }
+                catch (Exception e)
+                {
+                    BackLog.AddBackLogDebug(GetType().ToString() + ": " + e.Message);
+                }
                 BackLog.AddBackLogDebug(GetType().ToString() + ": [" + App.TelemetryUri + "] User has clicked Logoff");
 
                 App.NavigateToLogin(false);
