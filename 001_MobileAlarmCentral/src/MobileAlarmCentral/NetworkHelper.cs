@@ -20,7 +20,7 @@ namespace MobileAlarmCentral
 
         public async Task<HttpResponseMessage> SendRequest(string endpoint, HttpMethod httpMethod, StringContent content = null)
         {
-            HttpResponseMessage response = new HttpResponseMessage();
+            HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             var request = new HttpRequestMessage
             {
                 RequestUri = new Uri(GenerateURL(endpoint)),
@@ -78,7 +78,7 @@ namespace MobileAlarmCentral
                 }
             }
             // When SendAsync throws, this is still the initial HttpResponseMessage, which has
-            // status OK and no content.
+            // status ServiceUnavailable and no content.
             return response;
         }
 
