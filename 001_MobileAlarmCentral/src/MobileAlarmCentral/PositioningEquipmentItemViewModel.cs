@@ -108,7 +108,8 @@ namespace MobileAlarmCentral
             Location = indoorPosition?.ZoneInfo?.FirstOrDefault();
             LocationZoneTypeName = Location?.Title;
 
-            var hierarchyBreadcrumbsList = indoorPosition?.ZoneInfo?.Select(zi => zi?.Name)?.Reverse()?.Take(2);
+            // Names are reversed and the first two (building and storey) skipped.
+            var hierarchyBreadcrumbsList = indoorPosition?.ZoneInfo?.Select(zi => zi?.Name)?.Reverse()?.Skip(2);
             if (hierarchyBreadcrumbsList != null && hierarchyBreadcrumbsList.Any())
                 HierarchyBreadcrumbs = string.Join("> ", hierarchyBreadcrumbsList);
 
