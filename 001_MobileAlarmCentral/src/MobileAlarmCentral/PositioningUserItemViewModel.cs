@@ -87,12 +87,12 @@ namespace MobileAlarmCentral
         {
             // A new collection replaces the old one on every update, so bindings see one change; a
             // null list leaves it empty.
-            IndoorPositions = new ObservableCollection<IndoorPositionViewModel>();
-            indoorPositions?.ForEach(ip => { IndoorPositions.Add(new IndoorPositionViewModel(ip)); });
-            // The toast is marshalled to the main thread because this runs after
+            var positions = new ObservableCollection<IndoorPositionViewModel>(indoorPositions?.Select(ip => new IndoorPositionViewModel(ip)) ?? Enumerable.Empty<IndoorPositionViewModel>());
+            // The collection and the toast are marshalled to the main thread because this runs after
             // ConfigureAwait(false).
             Device.BeginInvokeOnMainThread(() =>
             {
+                IndoorPositions = positions;
                 Dialogs.Toast(Resx.AppResources.PositionUpdated);
             });
         }
