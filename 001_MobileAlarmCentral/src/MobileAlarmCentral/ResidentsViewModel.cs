@@ -41,7 +41,7 @@ namespace MobileAlarmCentral
             // list match by name only.
             return UnfilteredItems.Where(i =>
                 i.Model.Name.Contains(searchText, System.StringComparison.OrdinalIgnoreCase) ||
-                i.Model.Residents?.Any(r => r.Name.Contains(searchText, System.StringComparison.OrdinalIgnoreCase)) == true
+                i.Model.Residents?.Any(r => r.Name?.Contains(searchText, System.StringComparison.OrdinalIgnoreCase) == true) == true
             ).ToArray();
         }
 
