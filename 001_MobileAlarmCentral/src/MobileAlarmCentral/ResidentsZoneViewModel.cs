@@ -185,7 +185,7 @@ namespace MobileAlarmCentral
                     Denomination = zoneParentsResponse?.Title;
                     // Takes the first two parents and reverses them, so with parents [Floor 2,
                     // Building A] the text is "Building A > Floor 2".
-                    Placement = string.Join(" > ", zoneParentsResponse.Parents?.Take(2)?.Reverse()?.Select(z => z.Name));
+                    Placement = string.Join(" > ", zoneParentsResponse.Parents?.Take(2)?.Reverse()?.Select(z => z.Name) ?? new string[0]);
 
                     var responseState = await webClient.AppZonesClient.GetZoneDetailsAsync(Model.ZoneId, "state", CancellationTokenSource.Token).ConfigureAwait(false);
                     // Present shows "leave room", otherwise "present"; if presence cannot be set
