@@ -81,11 +81,15 @@ namespace MobileAlarmCentral
         }
 
         /// <summary>
-        /// A null device makes every value null; the storage layer decides how it handles a null
-        /// value.
+        /// A null device removes every stored credential value.
         /// </summary>
         public static async Task SaveSipDeviceAsync(SipDevice device)
         {
+            if (device == null)
+            {
+                RemoveSipData();
+                return;
+            }
             await SecureStorage.SetAsync(SipDeviceNameKey, device?.DeviceName).ConfigureAwait(false);
             await SecureStorage.SetAsync(SipDeviceSecretKey, device?.DeviceSecret).ConfigureAwait(false);
             await SecureStorage.SetAsync(SipServerHostKey, device?.SipServerHost).ConfigureAwait(false);
