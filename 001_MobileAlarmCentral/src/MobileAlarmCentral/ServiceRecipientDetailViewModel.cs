@@ -182,6 +182,10 @@ namespace MobileAlarmCentral
         {
            
           
+            if (selectedServiceRecipient.assessments == null)
+            {
+                return;
+            }
             var service = new Assessment();
                var assessmentsList = await service.GetAssesmentsList(selectedServiceRecipient.assessments.Select(assessment => $"Ids={assessment.id}").ToList(),
                     new List<int>() { SelectedServiceRecipient.id }, 
