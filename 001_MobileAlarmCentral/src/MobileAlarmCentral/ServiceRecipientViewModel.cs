@@ -81,7 +81,7 @@ namespace MobileAlarmCentral
             var Recipients = new List<ServiceRecipientZoneViewModel>();
             // Keeps zones whose EpjId matches no recipient; with no recipients at all, every zone
             // passes.
-            foreach (var resident in residentsFromPocket.Where(p => residentsFromDorvovo.All(p2 => !p2.EpjId.Equals(p.EpjId))))
+            foreach (var resident in residentsFromPocket.Where(p => residentsFromDorvovo.All(p2 => !(p2.EpjId ?? "").Equals(p.EpjId))))
             {
                 string names;
                 // Only an exact empty string falls back to the zone name; a null Residents takes
@@ -187,20 +187,20 @@ namespace MobileAlarmCentral
             if (UnfilteredItems?.Any() == true)
             {
 
-                if (answer.Equals(healthAndLifeSituation))
+                if (healthAndLifeSituation.Equals(answer))
                 {
                     var initialRecipientArray = UnfilteredItems.Where(m => m.Model.lifeSituation != null).Select(m => m.Model).ToList();
                     // Rows built from a zone alone have no life situation; they follow in their own order.
                     SortByHealthAndLifeSituation(initialRecipientArray).ForEach(i => returItems.Add(UnfilteredItems.First(m => m.Model == i)));
                     returItems.AddRange(UnfilteredItems.Except(returItems));
                 }
-                else if (answer.Equals(name))
+                else if (name.Equals(answer))
                 {
                     var initialRecipientArray = UnfilteredItems.ToList();
                     
                     SortByName(initialRecipientArray).ForEach(i => returItems.Add(i));
                 }
-                else if (answer.Equals(room))
+                else if (room.Equals(answer))
                 {
                     var initialRecipientArray = UnfilteredItems.ToList();
                     SortByRoom(initialRecipientArray).ForEach(i => returItems.Add(i));
