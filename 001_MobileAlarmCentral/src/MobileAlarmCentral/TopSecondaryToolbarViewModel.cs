@@ -118,7 +118,7 @@ namespace MobileAlarmCentral
 		    // below.
 		    if (App.PrimaryZone == null && !_client.ReceiveAlarmsFromMultipleLocations)
                 using (var client = _client.GetWebClient(newHttpClient))
-			        await _client.GetMySiteInfoCompatAsync(client, cancellationToken, false).ConfigureAwait(false);
+			        await _client.GetMySiteInfoCompatAsync(client, cancellationToken, false).ConfigureAwait(true);
 
 			var primaryZone = App.PrimaryZone;
 			
