@@ -63,9 +63,10 @@ namespace MobileAlarmCentral.util
         public async Task<int> ReadAsync(byte[] buffer, int offset, int count, CancellationToken cancel)
         {
             // A read ends on caller cancellation or when DisposeChildren cancels _cancel.
-            var readCancellationToken = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel);
-
-            return await _stream.ReadAsync(buffer, offset, count, readCancellationToken.Token);
+            using (var readCancellationToken = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel))
+            {
+                return await _stream.ReadAsync(buffer, offset, count, readCancellationToken.Token);
+            }
         }
 
         /// <summary>
