@@ -64,9 +64,10 @@ namespace MobileAlarmCentral.Util
         {
             // The linked token ends a pending read when the caller cancels or when DisposeChildren
             // cancels _cancel.
-            var readCancellationToken = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel);
-
-            return await _stream.ReadAsync(buffer, offset, count, readCancellationToken.Token);
+            using (var readCancellationToken = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel))
+            {
+                return await _stream.ReadAsync(buffer, offset, count, readCancellationToken.Token);
+            }
         }
 
         /// <summary>
