@@ -59,7 +59,7 @@ namespace MobileAlarmCentral.util
                     }
                     else if (_stream.CanRead)
                     {
-                        Task<int> readTask = _stream.ReadAsync(_buffer,0 ,BufferSize);
+                        Task<int> readTask = _stream.ReadAsync(_buffer,0 ,BufferSize, cancel);
                         readTask.Wait(cancel);
                         _bytesRead = await readTask;
                     }
@@ -75,17 +75,19 @@ namespace MobileAlarmCentral.util
                 catch (OperationCanceledException o )
                 {
                     Console.WriteLine(o.ToString());
+                    _bytesRead = 0;
                 }
                 catch (Exception e)
                 {
                     Console.WriteLine(e.ToString());
+                    _bytesRead = 0;
                 }
+
+                _bufferPosition = 0;
 
                 // End of stream (0 bytes) is reported as IOException.
                 if (_bytesRead <= 0)
                     throw new IOException("Bytes read less or equal to 0");
-
-                _bufferPosition = 0;
             }
 
             return _buffer[_bufferPosition++];
