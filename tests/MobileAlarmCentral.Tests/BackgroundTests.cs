@@ -199,7 +199,7 @@ namespace MobileAlarmCentral.Tests
         /// <summary>
         /// The phone's network to the server: forwards connections on a local port to the server's HTTPS port. Cut
         /// drops them and refuses new ones; Restore lets them through again. A connection that sends nothing is the
-        /// app's reachability test (it only connects); the times of those that got through are kept.
+        /// app's reachability test (it only connects and closes); the times of those that got through are kept.
         /// </summary>
         private sealed class Network : IDisposable
         {
@@ -281,8 +281,8 @@ namespace MobileAlarmCentral.Tests
                 try
                 {
                     await server.ConnectAsync(IPAddress.Loopback, _serverPort);
-                    // An HTTPS connection sends its hello at once; the reachability test sends nothing.
-                    if (!await Task.Run(() => client.Client.Poll(1000000, SelectMode.SelectRead)))
+                    // An HTTPS connection sends its hello at once; the reachability test sends nothing and closes.
+                    if (!await Task.Run(() => client.Client.Poll(1000000, SelectMode.SelectRead) && client.Available > 0))
                     {
                         lock (_tests)
                             _tests.Add(accepted);

@@ -210,8 +210,8 @@ namespace MobileAlarmCentral
         /// <summary>
         /// Returns false when there is no token. Otherwise it connects to the token's host, on the
         /// port its host name carries ("host:port") or else port 80, and waits up to 3 s. On
-        /// timeout the client is closed and the result is false. The time of the test is recorded
-        /// before connecting.
+        /// timeout the result is false. The client is closed either way. The time of the test is
+        /// recorded before connecting.
         /// </summary>
         public static bool PingHost()
         {
@@ -222,7 +222,8 @@ namespace MobileAlarmCentral
             bool result = false;
             var hostAndPort = App.Token.Hostname.Split(':');
             client.BeginConnect(hostAndPort[0], hostAndPort.Length > 1 ? int.Parse(hostAndPort[1]) : 80, new AsyncCallback(OnTcpConnected), client);
-            if (_threadSynchObject.WaitOne(3000, false)) result = _isSocketConnected; else client.Close();
+            if (_threadSynchObject.WaitOne(3000, false)) result = _isSocketConnected;
+            client.Close();
             return result;
         }
 
