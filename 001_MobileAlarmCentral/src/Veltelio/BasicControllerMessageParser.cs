@@ -282,6 +282,7 @@ namespace Veltelio
                 {
                     // Replacements run once on the assembled text, so a pair split across two
                     // blocks is still matched. The end block's own text is never appended.
+                    if (HueResponse == null) return;
                     HueResponse.Replace("Ã¸", "ø");
                     HueResponse.Replace("Ã˜", "Ø");
                     HueResponse.Replace("Ã…", "Å");
