@@ -155,14 +155,14 @@ namespace Veltelio
                                 string raw = message.Value.Substring(i, (j != -1 ? j : message.Value.Length) - i);
                                 if (raw.StartsWith("<t>"))
                                 {
-                                    long seconds;
+                                    double seconds;
                                     // For example, "<t>U100" is 100 seconds past the epoch in UTC,
                                     // then converted to local time. "<t>100" gives the same offset
                                     // with no conversion. A bare "<t>" fails to parse and yields
                                     // null.
                                     if (raw.Length > 3 && raw[3] == 'U')
                                     {
-                                        if (long.TryParse(raw.Substring(4), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                                        if (double.TryParse(raw.Substring(4).Trim('\''), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
                                         {
                                             packs.Add(_nineteenEightyUtc.AddSeconds(seconds).ToLocalTime());
                                         }
@@ -173,7 +173,7 @@ namespace Veltelio
                                     }
                                     else
                                     {
-                                        if (long.TryParse(raw.Substring(3), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                                        if (double.TryParse(raw.Substring(3).Trim('\''), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
                                         {
                                             packs.Add(_nineteenEighty.AddSeconds(seconds));
                                         }
@@ -200,7 +200,7 @@ namespace Veltelio
                             if (tsm != null) tsm.OnEventReceived((DateTime)packs[0], (string)packs[1], (string)packs[2]);
                         }
                     }
-                    else if( message2.StartsWith( "restored_finished", StringComparison.Ordinal ))
+                    else if( message2.StartsWith( "RESTORED_FINISHED", StringComparison.Ordinal ))
                     {
                         Util.AsyncHelper.RunBackgroundTask(() => { ProjectData.Global.NewProfileAsync(message, 0).ConfigureAwait(false); }, true);
                     }
