@@ -111,7 +111,7 @@ namespace Veltelio
             var index = e.ControllerMessage.Value.IndexOf("invalid-token", StringComparison.CurrentCultureIgnoreCase);
             // The MAC is taken as the 17 characters ending one character before the match, so at
             // least 18 characters must precede it.
-            if (index > 18)
+            if (index >= 18)
             {
                 if (ProjectData.Global.Project?.ProjectControllers != null)
                 {
