@@ -31,7 +31,6 @@ namespace Veltelio
         protected bool SendHeaders = false;
         private bool _portOk = true;
         private readonly SemaphoreSlim _streamSemaphore = new SemaphoreSlim(1);
-        private static Exception _socketException;
         private readonly int[] _port;
         private int _portIndex;
         private readonly bool _useTls;
@@ -462,6 +461,7 @@ namespace Veltelio
             catch (Exception e)
             {
                 this.ControllerLogger?.LogError(e.ToString());
+                throw;
             }
             finally
             {
@@ -560,7 +560,7 @@ namespace Veltelio
                                     {
                                         this.ControllerLogger?.LogDebug(
                                             "ControllerClient ReadMessageAsync [IMPORTANT] -------- " + ee.Message);
-                                        return;
+                                        continue;
                                     }
                             }
                             catch (Exception e)
@@ -708,49 +708,25 @@ namespace Veltelio
 
         public static TcpClient TryConnect(string serverIp, int port, int timeoutMSec)
         {
-            _threadSynchObject.Reset();
-            _socketException = null;
             var tcpClient = new TcpClient();
 
-            tcpClient.BeginConnect(serverIp, port, new AsyncCallback(OnTcpConnected), tcpClient);
+            var asyncResult = tcpClient.BeginConnect(serverIp, port, null, null);
 
-            if (_threadSynchObject.WaitOne(timeoutMSec, false))
+            if (asyncResult.AsyncWaitHandle.WaitOne(timeoutMSec, false))
             {
-                if (_isSocketConnected)
+                try
                 {
+                    tcpClient.EndConnect(asyncResult);
                     return tcpClient;
                 }
-
-                throw _socketException ?? new TimeoutException("Socket TimeOut");
+                catch
+                {
+                    tcpClient.Close();
+                    throw;
+                }
             }
             tcpClient.Close();
             throw new TimeoutException("Socket TimeOut");
-        }
-
-        private static bool _isSocketConnected = false;
-        private static ManualResetEvent _threadSynchObject = new ManualResetEvent(false);
-
-        private static void OnTcpConnected(IAsyncResult asyncresult)
-        {
-            try
-            {
-                _isSocketConnected = false;
-                var tcpClient = asyncresult.AsyncState as TcpClient;
-                if (tcpClient.Client != null)
-                {
-                    tcpClient.EndConnect(asyncresult);
-                    _isSocketConnected = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                _isSocketConnected = false;
-                _socketException = ex;
-            }
-            finally
-            {
-                _threadSynchObject.Set();
-            }
         }
 
         public async Task OnConnectionProblem(TimeSpan? delayBeforeRetry, Exception e = null)
