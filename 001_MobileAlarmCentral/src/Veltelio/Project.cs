@@ -1658,10 +1658,9 @@ namespace Veltelio
 									break;
 
 								case "AirFlowCurScene":
-									// The AirFlow object's id is taken from GetControllerActionId,
-									// so it follows action-key collisions rather than object-key
-									// ones.
-									airFlow = new AirFlow(GetControllerActionId(project, se.Address), null, null);
+									// The AirFlow object's id is taken from GetControllerObjectId,
+									// so it follows object-key collisions.
+									airFlow = new AirFlow(GetControllerObjectId(project, se.Address), null, null);
 									break;
 
 								case "AirFlowSc2":
