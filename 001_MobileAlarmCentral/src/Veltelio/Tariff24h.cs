@@ -27,7 +27,7 @@ namespace Veltelio
             var currentHour = TimeZoneInfo.ConvertTime(DateTime.Now, TimeZoneInfo.FindSystemTimeZoneById("Europe/Oslo")).TimeOfDay;
             // Zero, negative or missing values show "--"; otherwise watts become kilowatts to two
             // decimals, e.g. 1534 becomes 1.53.
-            return Values.Length > currentHour.Hours && TariffValue(currentHour.Hours).HasValue && TariffValue(currentHour.Hours).Value > 0 ? (Math.Round(TariffValue(currentHour.Hours).Value / 1000.0, 2)).ToString() : "--";
+            return Values?.Length > currentHour.Hours && TariffValue(currentHour.Hours).HasValue && TariffValue(currentHour.Hours).Value > 0 ? (Math.Round(TariffValue(currentHour.Hours).Value / 1000.0, 2)).ToString() : "--";
         }
     }
 }
