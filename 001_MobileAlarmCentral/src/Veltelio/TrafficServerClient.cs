@@ -76,8 +76,8 @@ namespace Veltelio
         }
 
         /// <summary>
-        /// The timer and the PingReply handler are created only once, so calling Start again after
-        /// Disconnect does not create a second timer. Starting arms the timeout immediately.
+        /// The timer is created only once, so calling Start again after Disconnect does not create
+        /// a second timer. The PingReply handler is hooked on every start. Starting arms the timeout immediately.
         /// </summary>
         protected override void Start()
         {
@@ -90,8 +90,9 @@ namespace Veltelio
                 {
                     await OnConnectionProblem(TimeSpan.Zero, new Exception("Ping Timeout!"));
                 });
-                PingReply += ResetPingTimer;
             }
+            PingReply -= ResetPingTimer;
+            PingReply += ResetPingTimer;
             ResetPingTimer(TimeSpan.Zero);
         }
 
