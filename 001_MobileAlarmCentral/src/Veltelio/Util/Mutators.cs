@@ -103,8 +103,10 @@ namespace Veltelio.Util
         {
             // A read cancels when either the caller's token or the internal one fires.
             // DisposeChildren fires the internal one.
-            var both = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel);
-            return await _stream.ReadAsync(buffer, offset, count, both.Token);
+            using (var both = CancellationTokenSource.CreateLinkedTokenSource(_cancel.Token, cancel))
+            {
+                return await _stream.ReadAsync(buffer, offset, count, both.Token);
+            }
         }
 
         public async Task DisposeAsync()
@@ -182,11 +184,11 @@ namespace Veltelio.Util
                     _bytesRead = 0;
                 }
 
+	            _bufferPosition = 0;
                 if (_bytesRead <= 0)
                 {
                     throw new IOException("Bytes read less or equal to 0");
                 }
-	            _bufferPosition = 0;
             }
     
             return _buffer[_bufferPosition++];
