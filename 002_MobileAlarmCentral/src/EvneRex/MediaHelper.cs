@@ -117,7 +117,7 @@ namespace EvneRex
                 }
                 else if (audioManager.RingerMode == RingerMode.Vibrate)
                 {
-                    StartVibrate(context, looping ? 3 : -1);
+                    StartVibrate(context, looping ? 0 : -1);
                 }
 
                 result = true;
@@ -163,7 +163,7 @@ namespace EvneRex
                 }
                 else if (audioManager.RingerMode == RingerMode.Vibrate)
                 {
-                    StartVibrate(context, looping ? 3 : -1);
+                    StartVibrate(context, looping ? 0 : -1);
                 }
 
                 result = true;
@@ -221,7 +221,7 @@ namespace EvneRex
                 }
                 else if (audioManager.RingerMode == RingerMode.Vibrate)
                 {
-                    StartVibrate(context, ringtoneType == RingtoneType.Ringtone ? 3 : -1);
+                    StartVibrate(context, ringtoneType == RingtoneType.Ringtone ? 0 : -1);
                 }
             }
             catch (Exception ex)
