@@ -331,6 +331,10 @@ namespace EvneRex.PortSip
                     onRegisterFailure("initialize failed", result, null);
                     return;
                 }
+                // Set as soon as the SDK is initialized, so a failure in any later step tears it down.
+                // The state becomes Connected only later, in onRegisterSuccess, so IsRegistered can be
+                // true while the state is still Connecting.
+                IsRegistered = true;
 
                 result = _portSipLib.setLicenseKey("YOUR_PORTSIP_LICENSE_KEY");
                 // -60087 is only logged and registration continues; -60086 and any other non-zero
@@ -390,11 +394,6 @@ namespace EvneRex.PortSip
                     onRegisterFailure("registerServer failed", result, null);
                     return;
                 }
-
-                // This is set once the SDK accepted the register request. The state becomes
-                // Connected only later, in onRegisterSuccess, so IsRegistered can be true while
-                // the state is still Connecting.
-                IsRegistered = true;
             }
             finally
             {
