@@ -27,9 +27,9 @@ namespace MobileAlarmCentral.Droid
 
         public bool IsFileExists(string fileName)
         {
-            // True only when listing the path yields at least one entry.
-            var list = Application.Context.Assets.List(fileName);
-            return list.Length > 0;
+            // True only when the name appears in the listing of its parent folder.
+            var list = Application.Context.Assets.List(Path.GetDirectoryName(fileName) ?? string.Empty);
+            return System.Array.IndexOf(list, Path.GetFileName(fileName)) >= 0;
         }
     }
 }
