@@ -18,6 +18,7 @@ namespace MobileAlarmCentral.Droid
     {
         // Used because OnMessage is called 2 times after McaRegistration
         private static List<string> PushNotificationsBackLog = new List<string>();
+        private static readonly object PushNotificationsBackLogLock = new object();
 
         public override void OnNewToken(string token)
         {
@@ -85,18 +86,21 @@ namespace MobileAlarmCentral.Droid
                     {
                         // Duplicate check is skipped when notificationId is missing or empty, so
                         // such pushes are never deduplicated.
-                        if (PushNotificationsBackLog.IndexOf(notificationId) > -1)
+                        lock (PushNotificationsBackLogLock)
                         {
-                            Android.Util.Log.Debug(nameof(MacFirebaseMessagingService), $"notificationId Exists...Skipping {notificationId}");
-                            return;
+                            if (PushNotificationsBackLog.IndexOf(notificationId) > -1)
+                            {
+                                Android.Util.Log.Debug(nameof(MacFirebaseMessagingService), $"notificationId Exists...Skipping {notificationId}");
+                                return;
+                            }
+                            // Bounds memory by clearing everything once past 300 entries, so a
+                            // duplicate arriving just after the clear is not caught.
+                            if (PushNotificationsBackLog?.Count > 300)
+                            {
+                                PushNotificationsBackLog?.Clear();
+                            }
+                            PushNotificationsBackLog?.Add(notificationId);
                         }
-                        // Bounds memory by clearing everything once past 300 entries, so a
-                        // duplicate arriving just after the clear is not caught.
-                        if (PushNotificationsBackLog?.Count > 300)
-                        {
-                            PushNotificationsBackLog?.Clear();
-                        }
-                        PushNotificationsBackLog?.Add(notificationId);
                     }
                 }
 
