@@ -199,10 +199,20 @@ namespace MobileAlarmCentral.Droid
             AskForSipPermission();
             await SecureStorageHelper.SaveSipDeviceAsync(_sipDevice).ConfigureAwait(false);
 
+            var initSipCompleted = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             RunOnUiThread(() =>
             {
-                InitSip();
+                try
+                {
+                    InitSip();
+                    initSipCompleted.SetResult(true);
+                }
+                catch (Exception ex)
+                {
+                    initSipCompleted.SetException(ex);
+                }
             });
+            await initSipCompleted.Task.ConfigureAwait(false);
 
             // Runs after InitSip has replaced _sipManager, so the handlers attach to the manager
             // that will register.
@@ -354,6 +364,8 @@ namespace MobileAlarmCentral.Droid
             // semaphore, because another reconnect may have started meanwhile.
             if (_reconnectSipIsRunning) return;
 
+            var cancellationTokenSource = cancelable ? _reconnectSipCancellationTokenSource : null;
+
             if (millisecondsDelay > 0)
             {
                 if (cancelable)
@@ -390,6 +402,11 @@ namespace MobileAlarmCentral.Droid
             finally
             {
                 _reconnectSipIsRunning = false;
+                if (cancellationTokenSource != null && _reconnectSipCancellationTokenSource == cancellationTokenSource)
+                {
+                    _reconnectSipCancellationTokenSource.Dispose();
+                    _reconnectSipCancellationTokenSource = null;
+                }
                 _reconnectSipSemaphore.Release();
             }
         }
