@@ -166,7 +166,7 @@ namespace MobileAlarmCentral.Droid
             notificationIntent.AddFlags(ActivityFlags.SingleTop);
             // Request code 0 with UpdateCurrent makes every notification share one PendingIntent,
             // and its extras are replaced on each call.
-            var pendingIntent = PendingIntent.GetActivity(ctx, 0, notificationIntent, PendingIntentFlags.UpdateCurrent);
+            var pendingIntent = PendingIntent.GetActivity(ctx, 0, notificationIntent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
 
             // Ongoing means the user cannot swipe it away, and auto-cancel removes it on tap. The
             // vibration pattern waits 1 s, then vibrates 1 s. Before Android 8 the builder's
