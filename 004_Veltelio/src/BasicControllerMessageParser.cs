@@ -307,6 +307,10 @@ namespace Veltelio
             }
             else if (message.Value.IndexOf("HueResponseBlock 9999", StringComparison.OrdinalIgnoreCase) != -1)
             {
+                if (HueResponse == null)
+                {
+                    return;
+                }
                 // hot fix for character handling in .Net Standard 2.0 version
                 HueResponse.Replace("Ã¸", "ø");
                 // These replacements turn UTF-8 bytes that were read as single-byte characters
