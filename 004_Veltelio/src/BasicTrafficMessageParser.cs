@@ -165,9 +165,9 @@ namespace Veltelio
                                 {
                                     if (3 < item.Length && item[3] == 'U')
                                     {
-                                        if (long.TryParse(item.Substring(4), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out long longres))
+                                        if (double.TryParse(item.Substring(4).Trim('\''), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double seconds))
                                         {
-                                            items.Add(_nineteenEightyUtc.AddSeconds(longres).ToLocalTime());
+                                            items.Add(_nineteenEightyUtc.AddSeconds(seconds).ToLocalTime());
                                         }
                                         else
                                         {
@@ -176,9 +176,9 @@ namespace Veltelio
                                     }
                                     else
                                     {
-                                        if (long.TryParse(item.Substring(3), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out long longres))
+                                        if (double.TryParse(item.Substring(3).Trim('\''), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double seconds))
                                         {
-                                            items.Add(_nineteenEighty.AddSeconds(longres));
+                                            items.Add(_nineteenEighty.AddSeconds(seconds));
                                         }
                                         else
                                         {
