@@ -162,7 +162,10 @@ namespace MobileAlarmCentral.Tests
             var screen = Wait(app, "Add points");
             AssertInOrder(screen, "Possible score values", "\"0-3\"", "\"4-7\"", "\"8-10\"");
             Assert.Contains("Button \"Save\" (disabled)", screen);
-            AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""Add points""")} 6");
+            // A score that is not a whole number can't be saved.
+            var points = AppSteps.Number(screen, @"\[(\d+)\] Entry ""[^""]*"" hint ""Add points""");
+            Assert.Contains("Button \"Save\" (disabled)", AppSteps.Do(app, $"type {points} 6.5"));
+            AppSteps.Do(app, $"type {points} 6");
             AppSteps.Do(app, $"type {AppSteps.Number(screen, @"\[(\d+)\] Editor")} Spiser godt.");
             AppSteps.Do(app, "tap Save");
 

@@ -162,6 +162,10 @@ namespace MobileAlarmCentral.Tests
             Do(app, "type Password carl-pw");
             var screen = WaitForPage(app, Send(app, "tap Sign in"), SitesPopup);
             Assert.Contains("Select location", screen);
+            // Closing the list with the back button ends the login, and signing in asks again.
+            screen = WaitForPage(app, Send(app, "back"), AppSteps.LoginPage);
+            Assert.DoesNotContain("Button \"Sign in\" (disabled)", screen);
+            WaitForPage(app, Send(app, "tap Sign in"), SitesPopup);
             Do(app, "tap Fjelltun bofellesskap");
             // Fjelltun gives carl one role, taken without asking.
             WaitForPage(app, Send(app, "tap Enter"), AppSteps.AlarmsPage, TrackerPopup);

@@ -62,6 +62,8 @@ namespace MobileAlarmCentral.Tests
             var screen = ShownPosition(app);
             Assert.StartsWith("== MobileAlarmCentral.PositioningUserItemPage \"Eva Hansen\"", screen);
             Assert.Contains("\"Eva Hansen\" | \"Rom 201\"", screen);
+            // The breadcrumbs leave out the building and the storey.
+            Assert.DoesNotContain("Solbakken sykehjem", screen);
             AppSteps.Do(app, "back");
 
             // Bjørn wears tracker T3, which the positioning system last saw in Rom 102.
@@ -78,6 +80,7 @@ namespace MobileAlarmCentral.Tests
             screen = ShownPosition(app);
             Assert.StartsWith("== MobileAlarmCentral.PositioningEquipmentItemPage \"Tracker T2\"", screen);
             Assert.Contains("Label \"Rom 202\"", screen);
+            Assert.DoesNotContain("Solbakken sykehjem", screen);
         }
 
         [Fact]
