@@ -7,7 +7,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 12: an alarm's pictures, its place on the map and its address, its descriptions and rule set, its
+    /// An alarm's pictures, its place on the map and its address, its descriptions and rule set, its
     /// resident, a wrong position report, and the alarm history.
     /// </summary>
     public class AlarmInfoTests

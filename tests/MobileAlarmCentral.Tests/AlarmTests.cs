@@ -9,7 +9,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 11 (and issue 7's alarm client through the app): the live alarm list, the alarm details, accept, reject,
+    /// The live alarm list, the alarm details, accept, reject,
     /// presence, deactivation and the journal, driven on the phone against the server stand-in.
     /// </summary>
     public class AlarmTests

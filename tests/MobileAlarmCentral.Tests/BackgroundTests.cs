@@ -14,7 +14,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 17: alarms received in the background on Android: the push service's messages, the background service
+    /// Alarms received in the background on Android: the push service's messages, the background service
     /// with its traffic-server connection and status reports, and the network status.
     /// </summary>
     public class BackgroundTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 13: calls from the app (a phone number, speech set up by the server, SIP), the call page, SIP registration
+    /// Calls from the app (a phone number, speech set up by the server, SIP), the call page, SIP registration
     /// and incoming SIP calls, and digital supervision, driven on the phone against the server stand-in and the SIP
     /// stand-in (whose network side the host's "sip" command plays).
     /// </summary>

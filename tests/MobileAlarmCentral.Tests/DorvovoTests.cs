@@ -10,7 +10,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 15: the DORVOVO care records, switched on in the first-run setup: the DORVOVO login with its
+    /// The DORVOVO care records, switched on in the first-run setup: the DORVOVO login with its
     /// department, the service recipients, their overview, messages, assessments, checklists and results.
     /// </summary>
     public class DorvovoTests

@@ -13,7 +13,7 @@ using static MobileAlarmCentral.Tests.AppSteps;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 10: first-run setup, resume, login (password, location code, single sign-on), site and role, tracker at
+    /// First-run setup, resume, login (password, location code, single sign-on), site and role, tracker at
     /// login, forgot password, the menu, log off, diagnostics and the start-up permission question.
     /// </summary>
     public class LoginTests

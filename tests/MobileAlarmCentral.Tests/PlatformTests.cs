@@ -5,7 +5,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 17: the sound settings watch and the platform services the shared code asks for, through the app on the
+    /// The sound settings watch and the platform services the shared code asks for, through the app on the
     /// phone stand-in. (The status report with the battery level is checked in BackgroundTests.)
     /// </summary>
     public class PlatformTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 14: residences and presence in a room, the position of a resident, an employee or a device, the
+    /// Residences and presence in a room, the position of a resident, an employee or a device, the
     /// employees on duty, and the trackers an employee wears.
     /// </summary>
     public class ResidentsTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 16: discreet mode, unavailability, settings, help, and the log and auth data tabs of the back page.
+    /// Discreet mode, unavailability, settings, help, and the log and auth data tabs of the back page.
     /// </summary>
     public class SettingsTests
     {

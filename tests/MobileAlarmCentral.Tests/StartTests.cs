@@ -3,7 +3,7 @@ using Xunit;
 namespace MobileAlarmCentral.Tests
 {
     /// <summary>
-    /// Issue 8: the app starts through the Android host stand-in.
+    /// The app starts through the Android host stand-in.
     /// </summary>
     public class StartTests
     {
