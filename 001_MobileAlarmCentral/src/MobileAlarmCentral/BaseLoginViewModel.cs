@@ -26,7 +26,7 @@ namespace MobileAlarmCentral
             get => this._roles;
             set
             {
-                if (object.Equals((object) this.Roles, (object) value))
+                if (object.Equals(this.Roles, value))
                     return;
                 this._roles = value;
                 this.OnPropertyChanged(nameof (Roles));
@@ -38,7 +38,7 @@ namespace MobileAlarmCentral
             get => this._serverSites;
             set
             {
-                if (object.Equals((object) this.ServerSites, (object) value))
+                if (object.Equals(this.ServerSites, value))
                     return;
                 this._serverSites = value;
                 this.OnPropertyChanged(nameof (ServerSites));
@@ -50,7 +50,7 @@ namespace MobileAlarmCentral
             get => this._trackerDevices;
             set
             {
-                if (object.Equals((object) this.TrackerDevices, (object) value))
+                if (object.Equals(this.TrackerDevices, value))
                     return;
                 this._trackerDevices = value;
                 // The visibility flags depend on TrackerDevices, so they are raised whenever the
@@ -130,14 +130,13 @@ namespace MobileAlarmCentral
 
         [Obsolete]
         public ICommand SelectRolePopupCommand =>
-            (ICommand) new Command((Action) (async () =>
+            new Command(async () =>
             {
                 if (this.IsBusy)
                     return;
                 this.IsBusy = true;
                 RoleViewModel role = 
-                    this.Roles.FirstOrDefault<RoleViewModel>((Func<RoleViewModel, bool>) 
-                        (r => r.IsSelected));
+                    this.Roles.FirstOrDefault<RoleViewModel>(r => r.IsSelected);
                 if (role != null)
                 {
                     try
@@ -154,17 +153,16 @@ namespace MobileAlarmCentral
                     }
                 }
                 this.IsBusy = false;
-            }));
+            });
 
         public ICommand SelectServerSitePopupCommand =>
-            (ICommand) new Command((Action) (async () =>
+            new Command(async () =>
             {
                 if (this.IsBusy)
                     return;
                 this.IsBusy = true;
                 ServerSiteViewModel serverSite = 
-                    this.ServerSites.FirstOrDefault<ServerSiteViewModel>((Func<ServerSiteViewModel, bool>) 
-                        (r => r.IsSelected));
+                    this.ServerSites.FirstOrDefault<ServerSiteViewModel>(r => r.IsSelected);
                 if (serverSite != null)
                 {
                     try
@@ -178,17 +176,16 @@ namespace MobileAlarmCentral
                     }
                 }
                 this.IsBusy = false;
-            }));
+            });
 
         public ICommand SelectTrackerDevicePopupCommand =>
-            (ICommand) new Command((Action) (async () =>
+            new Command(async () =>
             {
                 if (this.IsBusy)
                     return;
                 this.IsBusy = true;
                 TrackerDeviceViewModel trackerDevice =
-                    this.TrackerDevices.FirstOrDefault<TrackerDeviceViewModel>(
-                        (Func<TrackerDeviceViewModel, bool>) (r => r.IsSelected));
+                    this.TrackerDevices.FirstOrDefault<TrackerDeviceViewModel>(r => r.IsSelected);
                 if (trackerDevice != null)
                 {
                     try
@@ -202,10 +199,10 @@ namespace MobileAlarmCentral
                     }
                 }
                 this.IsBusy = false;
-            }));
+            });
 
         public ICommand ViewAllTrackerDevicesPopupCommand =>
-            (ICommand) new Command((Action) (async () =>
+            new Command(async () =>
             {
                 if (this.IsBusy)
                     return;
@@ -215,10 +212,10 @@ namespace MobileAlarmCentral
                 MenuViewModel.IsNavigateToDevicesPage = true;
                 await PopupNavigation.Instance.PopAllAsync();
                 this.IsBusy = false;
-            }));
+            });
 
         public ICommand ClosePopupCommand =>
-            (ICommand) new Command((Action) (async () =>
+            new Command(async () =>
             {
                 if (this.IsBusy)
                     return;
@@ -237,7 +234,7 @@ namespace MobileAlarmCentral
                     BackLog.AddBackLogDebug(ex.ToString());
                 }
                 this.IsBusy = false;
-            }));
+            });
 
         /// <summary>
         /// Flow: load user details, settle the site (given code, single site, or site popup), then
@@ -269,15 +266,13 @@ namespace MobileAlarmCentral
                     {
                         this.ServerSites = new System.Collections.ObjectModel.
                           ObservableCollection<ServerSiteViewModel>();
-                        user.Sites.OrderBy<UserSite, string>((Func<UserSite, string>)
-                          (s => s.Name)).ForEach<UserSite>((Action<UserSite>)
-                          (s => this.ServerSites.Add(new ServerSiteViewModel(s))));
+                        user.Sites.OrderBy<UserSite, string>(s => s.Name)
+                          .ForEach<UserSite>(s => this.ServerSites.Add(new ServerSiteViewModel(s)));
                         ServerSitesPopupPage serverSitesPopupPage = new ServerSitesPopupPage();
-                        serverSitesPopupPage.BindingContext = (object)this;
+                        serverSitesPopupPage.BindingContext = this;
                         this.ServerSitesTcs =
                           new TaskCompletionSource<ServerSiteViewModel>();
-                        await PopupNavigation.Instance.PushAsync((Rg.Plugins.Popup.Pages.PopupPage)
-                          serverSitesPopupPage);
+                        await PopupNavigation.Instance.PushAsync(serverSitesPopupPage);
                         ServerSiteViewModel serverSiteViewModel = await this.ServerSitesTcs.Task;
                         // Closing the site popup cancels the whole assignment: nothing is saved
                         // and App.User is left unchanged.
@@ -288,16 +283,15 @@ namespace MobileAlarmCentral
                 }
                 // Only group-login sites whose code matches the trimmed site name, ignoring case,
                 // contribute roles; each role keeps its site id.
-                IEnumerable<(Guid SiteId, UserSiteGroupOption role)> items = user.Sites.Where<UserSite>(
-                  (Func<UserSite, bool>) (s => s.UseGroupLogin &&
+                IEnumerable<(Guid SiteId, UserSiteGroupOption role)> items = user.Sites.Where<UserSite>(s => s.UseGroupLogin &&
                   s.Groups != null && string.Equals(s.Code, this.Sitename?.Trim(),
-                  StringComparison.OrdinalIgnoreCase)))?.SelectMany(us => us.Groups?.
+                  StringComparison.OrdinalIgnoreCase))?.SelectMany(us => us.Groups?.
                   Select(role => (us.SiteId, role)));
                 this.Roles = new System.Collections.ObjectModel.ObservableCollection<
                   RoleViewModel>();
                 // Non-expired roles come first (false sorts before true), then by name.
-                items.OrderBy<(Guid SiteId, UserSiteGroupOption role), bool>((Func<(Guid SiteId, UserSiteGroupOption role), bool>) (r => r.role.IsExpired))
-                  .ThenBy<(Guid SiteId, UserSiteGroupOption role), string>((Func<(Guid SiteId, UserSiteGroupOption role), string>) (r => r.role.Name)).ForEach((Action<(Guid SiteId, UserSiteGroupOption role)>) (r => this.Roles.Add(new RoleViewModel(r.role, r.SiteId))));
+                items.OrderBy<(Guid SiteId, UserSiteGroupOption role), bool>(r => r.role.IsExpired)
+                  .ThenBy<(Guid SiteId, UserSiteGroupOption role), string>(r => r.role.Name).ForEach(r => this.Roles.Add(new RoleViewModel(r.role, r.SiteId)));
             }
             catch (Exception ex)
             {
@@ -305,7 +299,7 @@ namespace MobileAlarmCentral
             }
             if (this.Roles == null || !this.Roles.Any<RoleViewModel>())
             {
-                this.Role = (RoleViewModel)null;
+                this.Role = null;
             }
             else if (this.Roles.Count == 1 && !isForcedPopup)
             {
@@ -314,16 +308,15 @@ namespace MobileAlarmCentral
             else
             {
                 RolesPopupPage rolesPopupPage = new RolesPopupPage();
-                rolesPopupPage.BindingContext = (object)this;
+                rolesPopupPage.BindingContext = this;
                 this.RolesTcs = new TaskCompletionSource<RoleViewModel>();
-                await PopupNavigation.Instance.PushAsync((Rg.Plugins.Popup.Pages.PopupPage)rolesPopupPage);
+                await PopupNavigation.Instance.PushAsync(rolesPopupPage);
                 this.Role = await this.RolesTcs.Task;
             }
             // The site lookup here compares codes exactly, unlike the case-insensitive role
             // filter; if no code matches, or no user was loaded, a null site id is sent.
             await client.UpdateSiteSelectionAsync(webClient, user?.Sites
-                .FirstOrDefault<UserSite>((Func<UserSite, bool>)
-                    (s => s.Code == this.Sitename))?.SiteId,
+                .FirstOrDefault<UserSite>(s => s.Code == this.Sitename)?.SiteId,
                 this.Role?.RoleId ?? Guid.Empty, cancellationToken);
             // The primary zone is cleared for every assignment that gets this far, even when no
             // user was loaded.
@@ -334,7 +327,7 @@ namespace MobileAlarmCentral
             if (App.User.EquippedDevices == null)
                 return;
             App.AssignedDevices =
-              new System.Collections.Generic.List<UserSiteDeviceItem>((IEnumerable<UserSiteDeviceItem>)App.User.EquippedDevices);
+              new System.Collections.Generic.List<UserSiteDeviceItem>(App.User.EquippedDevices);
         }
 
         /// <summary>
@@ -352,8 +345,7 @@ namespace MobileAlarmCentral
                 GetDevicesResponse devices = await webClient.AppSitesClient.GetDevicesAsync("EmployeeTrackers", new bool?(false),
                     string.Empty, new int?(1), new int?(100), cancellationToken).ConfigureAwait(false);
                 this.TrackerDevices = new System.Collections.ObjectModel.ObservableCollection<TrackerDeviceViewModel>();
-                devices.Devices.ForEach((Action<DeviceEntry>)
-                  (d => this.TrackerDevices.Add(new TrackerDeviceViewModel(d))));
+                devices.Devices.ForEach(d => this.TrackerDevices.Add(new TrackerDeviceViewModel(d)));
             }
             catch (Exception ex)
             {
@@ -363,9 +355,9 @@ namespace MobileAlarmCentral
             if (this.TrackerDevices == null || !this.TrackerDevices.Any<TrackerDeviceViewModel>())
             {
                 TrackerDevicesPopupPage trackerDevicesPopupPage = new TrackerDevicesPopupPage();
-                trackerDevicesPopupPage.BindingContext = (object)this;
+                trackerDevicesPopupPage.BindingContext = this;
                 this.TrackerDevicesTcs = new TaskCompletionSource<TrackerDeviceViewModel>();
-                await PopupNavigation.Instance.PushAsync((Rg.Plugins.Popup.Pages.PopupPage)trackerDevicesPopupPage);
+                await PopupNavigation.Instance.PushAsync(trackerDevicesPopupPage);
                 this.TrackerDevice = await this.TrackerDevicesTcs.Task;
             }
             else if (this.TrackerDevices.Count == 1 && !isForcedPopup)
@@ -375,9 +367,9 @@ namespace MobileAlarmCentral
             else
             {
                 TrackerDevicesPopupPage trackerDevicesPopupPage = new TrackerDevicesPopupPage();
-                trackerDevicesPopupPage.BindingContext = (object)this;
+                trackerDevicesPopupPage.BindingContext = this;
                 this.TrackerDevicesTcs = new TaskCompletionSource<TrackerDeviceViewModel>();
-                await PopupNavigation.Instance.PushAsync((Rg.Plugins.Popup.Pages.PopupPage)trackerDevicesPopupPage);
+                await PopupNavigation.Instance.PushAsync(trackerDevicesPopupPage);
                 this.TrackerDevice = await this.TrackerDevicesTcs.Task;
             }
             // A null choice (popup dismissed) skips linking any device.

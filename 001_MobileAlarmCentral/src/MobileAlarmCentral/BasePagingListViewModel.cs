@@ -30,7 +30,7 @@ namespace MobileAlarmCentral
       get => this._unfilteredItems;
       private set
       {
-        if (object.Equals((object) this.UnfilteredItems, (object) value))
+        if (object.Equals(this.UnfilteredItems, value))
           return;
         this._unfilteredItems = value;
         this.OnPropertyChanged(nameof (UnfilteredItems));
@@ -42,7 +42,7 @@ namespace MobileAlarmCentral
       get => this._items;
       private set
       {
-        if (object.Equals((object) this.Items, (object) value))
+        if (object.Equals(this.Items, value))
           return;
         this._items = value;
         this.OnPropertyChanged(nameof (Items));
@@ -54,7 +54,7 @@ namespace MobileAlarmCentral
       get => this._loadMoreItemsCommand;
       set
       {
-        if (object.Equals((object) this._loadMoreItemsCommand, (object) value))
+        if (object.Equals(this._loadMoreItemsCommand, value))
           return;
         this._loadMoreItemsCommand = value;
         this.OnPropertyChanged(nameof (LoadMoreItemsCommand));
@@ -112,7 +112,7 @@ namespace MobileAlarmCentral
     /// Refreshing is ignored while a search is shown, so pages never mix into filtered results.
     /// </summary>
     public ICommand RefreshCommand => 
-        (ICommand) new Command<int?>((Action<int?>) (async pageNumber =>
+        new Command<int?>(async pageNumber =>
       {
         // Errors from loading a page are swallowed; IsRefreshing is still reset in finally.
         if (this.IsRefreshing || this.IsSearchVisible)
@@ -129,9 +129,9 @@ namespace MobileAlarmCentral
         {
           this.IsRefreshing = false;
         }
-      }));
+      });
 
-    public override ICommand SearchCommand => (ICommand) new Command<string>((Action<string>) (searchText =>
+    public override ICommand SearchCommand => new Command<string>(searchText =>
     {
       if (this.IsRefreshing)
         return;
@@ -143,9 +143,9 @@ namespace MobileAlarmCentral
       else
       {
         this.RenewItemsCollection();
-        this.GetFilteredItems(searchText).ForEach<T>((Action<T>) (i => this.Items.Add(i)));
+        this.GetFilteredItems(searchText).ForEach<T>(i => this.Items.Add(i));
       }
-    }));
+    });
 
     protected virtual Task<T[]> GetItemsAsync() => Task.FromResult(new T[0]);
 
@@ -164,7 +164,7 @@ namespace MobileAlarmCentral
       // Page 1 replaces the list; later pages append to it.
       if (this.CurrentPageNumber == 1)
         this.RenewUnfilteredItemsCollection();
-      ((IEnumerable<T>) array).ForEach((item => this.UnfilteredItems.Add(item)));
+      array.ForEach(item => this.UnfilteredItems.Add(item));
       this.PreviousPageNumber = this.CurrentPageNumber;
       // A full page means more may exist, so the counter advances and scrolling gets a load-more
       // command. With PageSize 20, 20 items move page 2 to 3; 7 items end paging.
@@ -176,7 +176,7 @@ namespace MobileAlarmCentral
       }
       else
       {
-        this.LoadMoreItemsCommand = (ICommand) null;
+        this.LoadMoreItemsCommand = null;
       }
       // Items becomes the same instance as UnfilteredItems, not a copy.
       this.Items = this.UnfilteredItems;
@@ -187,13 +187,13 @@ namespace MobileAlarmCentral
       this.Items = new System.Collections.ObjectModel.ObservableCollection<T>();
       // Collection synchronization lets these collections be changed from background threads,
       // which happens after ConfigureAwait(false) awaits.
-      BindingBase.EnableCollectionSynchronization((IEnumerable) this.Items, (object) null, new CollectionSynchronizationCallback(this.ObservableCollectionCallback));
+      BindingBase.EnableCollectionSynchronization(this.Items, null, new CollectionSynchronizationCallback(this.ObservableCollectionCallback));
     }
 
     private void RenewUnfilteredItemsCollection()
     {
       this.UnfilteredItems = new System.Collections.ObjectModel.ObservableCollection<T>();
-      BindingBase.EnableCollectionSynchronization((IEnumerable) this.UnfilteredItems, (object) null, 
+      BindingBase.EnableCollectionSynchronization(this.UnfilteredItems, null, 
           new CollectionSynchronizationCallback(this.ObservableCollectionCallback));
     }
 
@@ -216,12 +216,12 @@ namespace MobileAlarmCentral
     /// Sorting fills a fresh Items collection, leaving UnfilteredItems and its paging order
     /// untouched.
     /// </summary>
-    public override ICommand SortCommand => (ICommand) new Command<int?>((Action<int?>) (async pageNumber =>
+    public override ICommand SortCommand => new Command<int?>(async pageNumber =>
     {
       this.RenewItemsCollection();
       (await this.SortList().ConfigureAwait(false))
-        .ForEach<T>((Action<T>) (i => this.Items.Add(i)));
-    }));
+        .ForEach<T>(i => this.Items.Add(i));
+    });
 
     protected virtual Task<T[]> SortList() => Task.FromResult(new T[0]);
   }
