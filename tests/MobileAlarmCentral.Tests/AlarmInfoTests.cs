@@ -168,6 +168,17 @@ namespace MobileAlarmCentral.Tests
             Assert.Equal("alarm", report.GetProperty("Details").GetString());
             Assert.Equal("Rom 102", report.GetProperty("Properties").GetProperty("Trigger Zone Name").GetString());
             Assert.Equal("Rom 101", report.GetProperty("Properties").GetProperty("User Input Zone").GetString());
+
+            // With the server gone, the report fails, and the app says only that.
+            AppSteps.Do(app, "tap Report wrong position");
+            AppSteps.Do(app, "type Room Rom 101");
+            server.Dispose();
+            AppSteps.Send(app, "tap Send report");
+            Assert.Contains("== Alert ==\n  Something went wrong while submitting.", AppSteps.Do(app, "wait Something went wrong while submitting."));
+            AppSteps.Do(app, "answer OK");
+            var mark = AppSteps.Send(app, "wait Wrong position reported 5");
+            AppSteps.WaitForScreen(app, mark, "==", "(no change)");
+            Assert.Contains("did not show", app.Output.Substring(mark));
         }
 
         [Fact]

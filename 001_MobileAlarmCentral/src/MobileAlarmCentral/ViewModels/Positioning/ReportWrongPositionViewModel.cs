@@ -85,23 +85,21 @@ namespace MobileAlarmCentral.ViewModels.Positioning
                         // Task.Run moves the call off the UI thread; the empty third argument is
                         // passed as is.
                         await Task.Run(() => App.Client.CreateTraceTelemetryAsync("wrong position reported", triggerComponent?.ToString(), "", TraceSeverity.Info, Propertise));
-
+                        // Toasts are marshalled to the main thread because the handler may resume
+                        // elsewhere after the awaits.
+                        Device.BeginInvokeOnMainThread(() => Dialogs.Toast(AppResources.WrongPositionReported));
 
                     }
                     catch (Exception e)
                     {
                         BackLog.AddBackLogDebug($"{string.Join(",", Propertise)}{e}: Error reporting wrong position");
-                        // Toasts are marshalled to the main thread because the handler may resume
-                        // elsewhere after the awaits.
                         Device.BeginInvokeOnMainThread(() => Dialogs.Toast(AppResources.SomethingWentWrongSubmittning));
                     }
                     finally
                     {
-                        // Runs on success and failure alike, so the screen always closes and the
-                        // "reported" toast appears even after the error toast.
+                        // Runs on success and failure alike, so the screen always closes.
                         IsLoading = false;
                         await Navigation.PopAsync();
-                        Device.BeginInvokeOnMainThread(() => Dialogs.Toast(AppResources.WrongPositionReported));
                     }
                 });
             }
