@@ -343,7 +343,7 @@ namespace MobileAlarmCentral
             try
             {
                 GetDevicesResponse devices = await webClient.AppSitesClient.GetDevicesAsync("EmployeeTrackers", new bool?(false),
-                    string.Empty, new int?(1), new int?(100), cancellationToken).ConfigureAwait(false);
+                    string.Empty, new int?(1), new int?(100), cancellationToken);
                 this.TrackerDevices = new System.Collections.ObjectModel.ObservableCollection<TrackerDeviceViewModel>();
                 devices.Devices.ForEach(d => this.TrackerDevices.Add(new TrackerDeviceViewModel(d)));
             }
